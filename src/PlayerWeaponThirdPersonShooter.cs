@@ -432,7 +432,7 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 			// Offline mode applies the weapon directly and does not touch listWeapons.
 			ChangeWeaponTypePunRPC ((int)weaponType, ammoAmount, playSound, showSpeechBubble);
 		} else if (photonView.isMine) {
-			photonView.RPC ("ChangeWeaponType", PhotonTargets.AllBufferedViaServer, (int)weaponType, ammoAmount, playSound, showSpeechBubble);
+			photonView.RPC ("ChangeWeaponTypePunRPC", PhotonTargets.AllBufferedViaServer, (int)weaponType, ammoAmount, playSound, showSpeechBubble);
 		}
 		
 		// The sound is tied to showSpeechBubble here; the playSound argument is not read in this
@@ -2194,7 +2194,7 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 		}
 		
 		
-		GameObject newBullet = null;
+		GameObject newBullet = PoolManager.Pools ["PathLogical"].Spawn (((GameObject)Resources.Load (bulletName)).transform, new Vector2 (weaponHeadPositionX, weaponHeadPositionY), Quaternion.Euler (0f, 0f, angleToShoot)).gameObject;
 
 		switch (bulletName) {
 		case "MSBulletRevolverLevelOne":

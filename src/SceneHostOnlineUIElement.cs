@@ -1,4 +1,3 @@
-using Light2D;
 using UnityEngine;
 
 /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SceneJoin : MonoBehaviour
 {
-    private void LoadLevel()
+    private void OnJoinedRoom()
     {
         if (PhotonNetwork.offlineMode)
         {

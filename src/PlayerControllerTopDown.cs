@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Top-down player. The local player aims its PlayerWeaponTopDown at the mouse and works it: the
+/// left mouse button fires (held for automatic weapons, once a click otherwise), Q switches
+/// weapon, G drops one.
+/// </summary>
+public class PlayerControllerTopDown : PlayerController
+{
+    public GameObject playerCrosshairGO;
+    public int sortingOrderPlayer;
+    public float angleToShoot;
+    public bool isDrivingVehicle;
+
+    private PlayerWeaponTopDown playerWeapon;
+
+    void Update()
+    {
+        if (!IsLocalPlayer())
+        {
+            return;
+        }
+        if (playerWeapon == null)
+        {
+            playerWeapon = GetComponentInChildren<PlayerWeaponTopDown>();
+            if (playerWeapon == null)
+            {
+                return;
+            }
+        }
+
+        angleToShoot = GetAngleToMouse();
+        // The weapon's own field feeds pellet bursts and laser hits.
+        playerWeapon.angleToShoot = angleToShoot;
+
+        // Attack keeps its own cooldown but reads no isAutomatic, so a held button repeats only an
+        // automatic weapon.
+        if (playerWeapon.isAutomatic ? Input.GetMouseButton(0) : Input.GetMouseButtonDown(0))
+        {
+            playerWeapon.Attack(angleToShoot);
+        }
+        if (Input.GetKeyDown(KeyCode.Q))
+        {
+            playerWeapon.ChangeWeapon();
+        }
+        if (Input.GetKeyDown(KeyCode.G))
+        {
+            playerWeapon.ReleaseWeapon(transform.position, angleToShoot);
+        }
+    }
+
+    /// <summary>
+    /// The recoil of a shot: pushes the player back, against the angle (degrees) it fired at.
+    /// </summary>
+    public void KnockBack(float angle, int force)
+    {
+        Push(angle, -force);
+    }
+
+    /// <summary>
+    /// The lunge of a melee swing: pushes the player forward, along the angle (degrees).
+    /// </summary>
+    public void KnockBackReverse(float angle, int force)
+    {
+        Push(angle, force);
+    }
+}

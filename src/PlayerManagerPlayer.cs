@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// One local player of PlayerManager.players: the input it reads and what it chose on a character
+/// select.
+/// </summary>
+public class PlayerManagerPlayer
+{
+    public PlayerActions playerActions;
+    /// <summary>
+    /// Index of the chosen character.
+    /// </summary>
+    public int characterType;
+    /// <summary>
+    /// White, the art's own colour, until a colour is picked.
+    /// </summary>
+    public Color currentSelectedColor = Color.white;
+}

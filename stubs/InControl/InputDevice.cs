@@ -1,0 +1,76 @@
+// Small working replacement of InControl's InputDevice: the host's game pad, whose stick is UnityEngine.Host.Stick; written from the callers, not InControl's code.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace InControl
+{
+    /// <summary>
+    /// A game pad. The host's device reads UnityEngine.Host.Stick into Direction and the LeftStick... controls once per
+    /// frame (on first read or from InputManager's updater). The host feeds no pad buttons, so Action1,
+    /// Action2, Start, Back and the DPad stay released. InputDevice.Null reads nothing.
+    /// </summary>
+    public class InputDevice
+    {
+        public static readonly InputDevice Null = new InputDevice("None", false);
+
+        public string Name;
+        readonly bool readsHost;
+        readonly Dictionary<InputControlType, InputControl> controls = new Dictionary<InputControlType, InputControl>();
+        readonly TwoAxisInputControl direction = new TwoAxisInputControl();
+        int updatedFrame = -1;
+
+        public InputDevice(string name) : this(name, false) { }
+
+        internal InputDevice(string name, bool readsHost)
+        {
+            Name = name;
+            this.readsHost = readsHost;
+            foreach (InputControlType type in System.Enum.GetValues(typeof(InputControlType)))
+            {
+                InputControl control = new InputControl(type);
+                control.refresh = Refresh;
+                controls[type] = control;
+            }
+            direction.SetRefresh(Refresh);
+        }
+
+        /// <summary>The DPad when it is pushed, else the left stick: here the host's stick.</summary>
+        public TwoAxisInputControl Direction { get { return direction; } }
+
+        public InputControl GetControl(InputControlType controlType)
+        {
+            InputControl control;
+            return controls.TryGetValue(controlType, out control) ? control : controls[InputControlType.None];
+        }
+
+        /// <summary>Updates the controls once per frame.</summary>
+        internal void Refresh()
+        {
+            int frame = Time.frameCount;
+            if (frame == updatedFrame) return;
+            updatedFrame = frame;
+            Vector2 stick = readsHost ? Host.Stick : Vector2.zero;
+            direction.UpdateWithAxes(stick.x, stick.y);
+            foreach (InputControl control in controls.Values) control.UpdateWithValue(ValueOf(control.Target, stick));
+        }
+
+        /// <summary>A stick direction past the 0.2 dead zone; the host feeds no buttons or DPad.</summary>
+        static float ValueOf(InputControlType type, Vector2 stick)
+        {
+            float value;
+            switch (type)
+            {
+                case InputControlType.LeftStickUp: value = stick.y; break;
+                case InputControlType.LeftStickDown: value = -stick.y; break;
+                case InputControlType.LeftStickLeft: value = -stick.x; break;
+                case InputControlType.LeftStickRight: value = stick.x; break;
+                default: return 0f;
+            }
+            return value < 0.2f ? 0f : value;
+        }
+
+        internal void ResetFrame() { updatedFrame = -1; }
+
+        public override string ToString() { return "InputDevice " + Name; }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for Unity's YieldInstruction, WaitForSeconds, Coroutine and AsyncOperation (UnityEngine): plain, in-process; not Unity's code.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    // Resumes the coroutine once this many seconds of scaled time have passed.
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    // A running coroutine; yield it to wait until it has finished.
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator root;
+        internal string methodName;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object waitingFor;
+        internal float resumeAt;
+        internal int lastStepFrame;
+        internal bool done;
+        internal Coroutine() { }
+    }
+
+    // A scene load in progress (SceneManager.LoadSceneAsync): progress rises to 0.9 over frames and the
+    // load happens once allowSceneActivation is true.
+    public class AsyncOperation : YieldInstruction
+    {
+        internal string sceneName;
+        internal int steps;
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+    }
+}
