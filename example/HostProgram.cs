@@ -139,11 +139,13 @@ public static class HostProgram
 
     static KeyCode Key(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s, true); }
 
-    /// <summary>A scene object by name: an active one first, then an inactive one.</summary>
+    /// <summary>A scene object by name: an active one first, then an inactive one, then the object of the game
+    /// class of that name's static Instance (MultiplayerConnector makes itself when asked).</summary>
     public static GameObject Find(string name)
     {
         GameObject[] all = Host.SceneObjects.Where(go => go.name == name).ToArray();
         GameObject found = all.FirstOrDefault(go => go.activeInHierarchy) ?? all.FirstOrDefault();
+        if (found == null && typeof(GameManager).Assembly.GetType(name)?.GetProperty("Instance")?.GetValue(null) is Component c && c != null) found = c.gameObject;
         if (found == null) throw new ArgumentException("no object " + name);
         return found;
     }
@@ -216,7 +218,8 @@ public static class HostProgram
         throw new ArgumentException("no method " + name + " taking " + args.Length + " argument(s)");
     }
 
-    /// <summary>Text to a value of the type: numbers, bool, string, enum, Vector2/3 "x,y[,z]", objects by name.</summary>
+    /// <summary>Text to a value of the type: numbers, bool, string, enum, Vector2/3 "x,y[,z]", objects by name,
+    /// an InputDevice ("null", else the host's pad).</summary>
     public static object Parse(string s, Type type)
     {
         if (type == typeof(string)) return s;
@@ -230,15 +233,19 @@ public static class HostProgram
         }
         if (type == typeof(GameObject)) return s == "null" ? null : Find(s);
         if (typeof(Component).IsAssignableFrom(type)) return s == "null" ? null : Find(s).GetComponent(type);
+        if (type == typeof(InControl.InputDevice)) return s == "null" ? null : InControl.InputManager.ActiveDevice;
         return Convert.ChangeType(s, type, Inv);
     }
 
     static void Room(string name, string map, int players, int max, TextWriter output)
     {
-        // What ServerOptions.CreateRoom stores: a queue of that one map, at index 0, and the lobby's "C0"/"C1".
+        // What ServerOptions.CreateRoom stores: a queue of that one map (map "-": an empty queue), at index 0, and the lobby's "C0"/"C1".
         GameMode mode = map.Contains("BeatYourScore") ? GameMode.BeatYourScore : GameMode.Adventure;
+        if (map == "-") map = "";
+        List<MapQueueEntry> queue = new List<MapQueueEntry>();
+        if (map != "") queue.Add(new MapQueueEntry { Name = map, Mode = mode });
         Hashtable props = new Hashtable();
-        props[MapQueue.QueueKey] = MapQueue.ListToString(new List<MapQueueEntry> { new MapQueueEntry { Name = map, Mode = mode } });
+        props[MapQueue.QueueKey] = MapQueue.ListToString(queue);
         props[MapQueue.IndexKey] = 0;
         props["C0"] = map;
         props["C1"] = (int)mode;
@@ -287,6 +294,9 @@ public static class HostProgram
         if (v is string s) return s;
         if (v is IFormattable f && !(v is Enum)) return f.ToString(null, Inv);
         if (v is IEnumerable e) return "[" + string.Join(", ", e.Cast<object>().Take(20).Select(Format)) + "]";
+        Type t = v.GetType();   // a struct without its own ToString (a weapon slot, say): its public fields
+        if (t.IsValueType && !t.IsPrimitive && t.GetMethod("ToString", Type.EmptyTypes).DeclaringType == typeof(ValueType))
+            return "{" + string.Join(", ", t.GetFields().Select(x => x.Name + " " + Format(x.GetValue(v)))) + "}";
         return v.ToString();
     }
 }

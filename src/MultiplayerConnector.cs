@@ -42,12 +42,15 @@ public class MultiplayerConnector : MonoBehaviour
 
     /// <summary>
     /// With GameManager's offlineMode the room exists when this returns, so the caller can load a
-    /// level on its next line. Otherwise Photon connects over the following frames.
+    /// level on its next line. Otherwise Photon connects over the following frames. The flag is
+    /// taken for this call only: the offline selects set it before each Connect, the join-online
+    /// select does not.
     /// </summary>
     public void Connect()
     {
         if (GameManager.Instance.offlineMode)
         {
+            GameManager.Instance.offlineMode = false;
             PhotonNetwork.offlineMode = true;
             PhotonNetwork.CreateRoom(OfflineRoomName);
         }

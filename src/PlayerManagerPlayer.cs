@@ -15,4 +15,12 @@ public class PlayerManagerPlayer
     /// White, the art's own colour, until a colour is picked.
     /// </summary>
     public Color currentSelectedColor = Color.white;
+
+    /// <summary>
+    /// What the host's inspect prints of an entry.
+    /// </summary>
+    public override string ToString()
+    {
+        return "character " + characterType + " " + currentSelectedColor;
+    }
 }

@@ -159,30 +159,30 @@ public class SceneAudio : MonoBehaviour
 			if (right) {
 				// The slider value and the stored setting are changed separately, so they only
 				// stay equal while the slider's range covers the setting's.
-				this.sliderMusicSourceVolume.value += 1f;
+				this.sliderMusicSourceVolume.SetValueWithoutNotify(this.sliderMusicSourceVolume.value + 1f);
 				SettingsManager.Instance.MusicSourceVolume += 1;
 			} else {
-				this.sliderMusicSourceVolume.value -= 1f;
+				this.sliderMusicSourceVolume.SetValueWithoutNotify(this.sliderMusicSourceVolume.value - 1f);
 				SettingsManager.Instance.MusicSourceVolume -= 1;
 			}
 			GameObject.Find("TextLabelMusicVolume").GetComponent<Text>().text = "Music Volume: " + SettingsManager.Instance.MusicSourceVolume.ToString() + "%";
 			break;
 		case "SliderSFXVolume":
 			if (right) {
-				this.sliderSoundSourceVolume.value += 1f;
+				this.sliderSoundSourceVolume.SetValueWithoutNotify(this.sliderSoundSourceVolume.value + 1f);
 				SettingsManager.Instance.SoundSourceVolume += 1;
 			} else {
-				this.sliderSoundSourceVolume.value -= 1f;
+				this.sliderSoundSourceVolume.SetValueWithoutNotify(this.sliderSoundSourceVolume.value - 1f);
 				SettingsManager.Instance.SoundSourceVolume -= 1;
 			}
 			GameObject.Find("TextLabelSFXVolume").GetComponent<Text>().text = "SFX Volume: " + SettingsManager.Instance.SoundSourceVolume.ToString() + "%";
 			break;
 		case "SliderAmbienceVolume":
 			if (right) {
-				this.sliderAmbienceSourceVolume.value += 1f;
+				this.sliderAmbienceSourceVolume.SetValueWithoutNotify(this.sliderAmbienceSourceVolume.value + 1f);
 				SettingsManager.Instance.AmbientSourceVolume += 1;
 			} else {
-				this.sliderAmbienceSourceVolume.value -= 1f;
+				this.sliderAmbienceSourceVolume.SetValueWithoutNotify(this.sliderAmbienceSourceVolume.value - 1f);
 				SettingsManager.Instance.AmbientSourceVolume -= 1;
 			}
 			GameObject.Find("TextLabelAmbienceVolume").GetComponent<Text>().text = "Ambience Volume: " + SettingsManager.Instance.AmbientSourceVolume.ToString() + "%";

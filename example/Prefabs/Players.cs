@@ -17,13 +17,16 @@ public static partial class Prefabs
         w2.weaponSpriteGO = w2.weaponSprite.gameObject;
     }
 
-    // The player root: tag Player, PhotonView, a body without gravity, a box, the controller and a crosshair.
+    // The player root: tag Player, PhotonView, a body without gravity (damped), a box, the controller and a crosshair.
     static T Player<T>(string name) where T : PlayerController
     {
         GameObject player = Host.Prefab(name);
         player.tag = "Player";
+        player.layer = 8;   // a layer the lasers' raycast mask leaves out, so a beam never stops at its shooter
         player.AddComponent<PhotonView>();
-        player.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0f;
+        body.drag = 10f;   // a shot's knock back stops after about a unit
         player.AddComponent<BoxCollider2D>();
         T controller = player.AddComponent<T>();
         controller.playerCrosshair = Host.PrefabChild(player, "PlayerCrosshair");

@@ -6,8 +6,9 @@ namespace InControl
 {
     /// <summary>
     /// A game pad. The host's device reads UnityEngine.Host.Stick into Direction and the LeftStick... controls once per
-    /// frame (on first read or from InputManager's updater). The host feeds no pad buttons, so Action1,
-    /// Action2, Start, Back and the DPad stay released. InputDevice.Null reads nothing.
+    /// frame (on first read or from InputManager's updater), and its buttons from Unity's joystick button keys
+    /// (Action1 JoystickButton0, Action2 JoystickButton1, Back JoystickButton6, Start JoystickButton7), which the
+    /// host's press/hold feed; the DPad stays released. InputDevice.Null reads nothing.
     /// </summary>
     public class InputDevice
     {
@@ -51,10 +52,10 @@ namespace InControl
             updatedFrame = frame;
             Vector2 stick = readsHost ? Host.Stick : Vector2.zero;
             direction.UpdateWithAxes(stick.x, stick.y);
-            foreach (InputControl control in controls.Values) control.UpdateWithValue(ValueOf(control.Target, stick));
+            foreach (InputControl control in controls.Values) control.UpdateWithValue(readsHost ? ValueOf(control.Target, stick) : 0f);
         }
 
-        /// <summary>A stick direction past the 0.2 dead zone; the host feeds no buttons or DPad.</summary>
+        /// <summary>A stick direction past the 0.2 dead zone, or a button's joystick key; the host feeds no DPad.</summary>
         static float ValueOf(InputControlType type, Vector2 stick)
         {
             float value;
@@ -64,6 +65,10 @@ namespace InControl
                 case InputControlType.LeftStickDown: value = -stick.y; break;
                 case InputControlType.LeftStickLeft: value = -stick.x; break;
                 case InputControlType.LeftStickRight: value = stick.x; break;
+                case InputControlType.Action1: return Input.GetKey(KeyCode.JoystickButton0) ? 1f : 0f;
+                case InputControlType.Action2: return Input.GetKey(KeyCode.JoystickButton1) ? 1f : 0f;
+                case InputControlType.Back: return Input.GetKey(KeyCode.JoystickButton6) ? 1f : 0f;
+                case InputControlType.Start: return Input.GetKey(KeyCode.JoystickButton7) ? 1f : 0f;
                 default: return 0f;
             }
             return value < 0.2f ? 0f : value;

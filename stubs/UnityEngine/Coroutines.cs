@@ -28,11 +28,12 @@ namespace UnityEngine
     }
 
     // A scene load in progress (SceneManager.LoadSceneAsync): progress rises to 0.9 over frames and the
-    // load happens once allowSceneActivation is true.
+    // load happens a frame after allowSceneActivation is found true.
     public class AsyncOperation : YieldInstruction
     {
         internal string sceneName;
         internal int steps;
+        internal bool activating;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;

@@ -442,7 +442,9 @@ namespace UnityEngine
             foreach (AsyncOperation op in asyncLoads.ToArray())
             {
                 if (op.steps < 3) { op.steps++; op.progress = op.steps >= 3 ? 0.9f : op.steps * 0.3f; }
-                if (op.steps >= 3 && op.allowSceneActivation)
+                // Activation takes one frame more: the frame in which it was allowed still shows the old scene.
+                if (op.steps >= 3 && op.allowSceneActivation && !op.activating) op.activating = true;
+                else if (op.steps >= 3 && op.allowSceneActivation)
                 {
                     asyncLoads.Remove(op);
                     pendingScene = op.sceneName;

@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
         // the active scene, then Host.SceneBuilder builds it (no builder: an empty scene).
         public static void LoadScene(string sceneName) { Engine.pendingScene = sceneName; }
 
-        // progress rises to 0.9 over frames; the load happens once allowSceneActivation is true, then isDone.
+        // progress rises to 0.9 over frames; the load happens a frame after allowSceneActivation is found true, then isDone.
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             AsyncOperation op = new AsyncOperation { sceneName = sceneName };
