@@ -8,6 +8,8 @@ public class PlayerController : MonoBehaviour
 {
     public int hashCode;
     public GameObject playerCrosshair;
+    public float angleToShoot;
+    public bool isDrivingVehicle;
 
     /// <summary>
     /// True for the player this client controls: its PhotonView is mine, or it has none.
@@ -28,10 +30,26 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
+    /// The recoil of a shot: pushes the player back, against the angle (degrees) it fired at.
+    /// </summary>
+    public void KnockBack(float angle, int force)
+    {
+        Push(angle, -force);
+    }
+
+    /// <summary>
+    /// The lunge of a melee swing: pushes the player forward, along the angle (degrees).
+    /// </summary>
+    public void KnockBackReverse(float angle, int force)
+    {
+        Push(angle, force);
+    }
+
+    /// <summary>
     /// A push on the player's Rigidbody2D along the angle (degrees); a negative force pushes
     /// against it. Without a Rigidbody2D nothing moves.
     /// </summary>
-    protected void Push(float angle, int force)
+    void Push(float angle, int force)
     {
         Rigidbody2D body = GetComponent<Rigidbody2D>();
         if (body != null)

@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class PlayerControllerThirdPersonShooter : PlayerController
 {
-    public float angleToShoot;
-    public bool isDrivingVehicle;
 
     private PlayerWeaponThirdPersonShooter playerWeapon;
 
@@ -45,21 +43,5 @@ public class PlayerControllerThirdPersonShooter : PlayerController
         {
             playerWeapon.ReleaseWeapon(transform.position, angleToShoot);
         }
-    }
-
-    /// <summary>
-    /// The recoil of a shot: pushes the player back, against the angle (degrees) it fired at.
-    /// </summary>
-    public void KnockBack(float angle, int force)
-    {
-        Push(angle, -force);
-    }
-
-    /// <summary>
-    /// The lunge of a melee swing: pushes the player forward, along the angle (degrees).
-    /// </summary>
-    public void KnockBackReverse(float angle, int force)
-    {
-        Push(angle, force);
     }
 }

@@ -9,8 +9,6 @@ public class PlayerControllerTopDown : PlayerController
 {
     public GameObject playerCrosshairGO;
     public int sortingOrderPlayer;
-    public float angleToShoot;
-    public bool isDrivingVehicle;
 
     private PlayerWeaponTopDown playerWeapon;
 
@@ -47,21 +45,5 @@ public class PlayerControllerTopDown : PlayerController
         {
             playerWeapon.ReleaseWeapon(transform.position, angleToShoot);
         }
-    }
-
-    /// <summary>
-    /// The recoil of a shot: pushes the player back, against the angle (degrees) it fired at.
-    /// </summary>
-    public void KnockBack(float angle, int force)
-    {
-        Push(angle, -force);
-    }
-
-    /// <summary>
-    /// The lunge of a melee swing: pushes the player forward, along the angle (degrees).
-    /// </summary>
-    public void KnockBackReverse(float angle, int force)
-    {
-        Push(angle, force);
     }
 }
