@@ -6,7 +6,6 @@ namespace InControl
     /// <summary>The controls an InputDevice has and a PlayerAction can be bound to (only those bound).</summary>
     public enum InputControlType
     {
-        None,
         LeftStickUp, LeftStickDown, LeftStickLeft, LeftStickRight,
         DPadUp, DPadDown, DPadLeft, DPadRight,
         Action1, Action2, Back, Start
@@ -26,7 +25,6 @@ namespace InControl
         public float Value { get { Refresh(); return value; } }
         public bool IsPressed { get { Refresh(); return thisState; } }
         public bool WasPressed { get { Refresh(); return thisState && !lastState; } }
-        public bool WasReleased { get { Refresh(); return !thisState && lastState; } }
 
         /// <summary>One update: the value becomes current, pressed while it exceeds StateThreshold.</summary>
         public void UpdateWithValue(float newValue)
@@ -35,9 +33,6 @@ namespace InControl
             value = newValue;
             thisState = Mathf.Abs(newValue) > StateThreshold;
         }
-
-        public static implicit operator bool(OneAxisInputControl control) { return control.IsPressed; }
-        public static implicit operator float(OneAxisInputControl control) { return control.Value; }
     }
 
     /// <summary>A control of a device, such as Action1 or LeftStickUp.</summary>
@@ -61,10 +56,6 @@ namespace InControl
         float x;
         float y;
         float stateThreshold;
-        bool thisState;
-        bool lastState;
-
-        public TwoAxisInputControl() { }
 
         void Refresh() { if (refresh != null) refresh(); }
 
@@ -76,12 +67,8 @@ namespace InControl
 
         public float X { get { Refresh(); return x; } }
         public float Y { get { Refresh(); return y; } }
-        public Vector2 Value { get { Refresh(); return new Vector2(x, y); } }
-        public bool IsPressed { get { Refresh(); return thisState; } }
-        public bool WasPressed { get { Refresh(); return thisState && !lastState; } }
-        public bool WasReleased { get { Refresh(); return !thisState && lastState; } }
 
-        /// <summary>The threshold of the four directions (and of the whole).</summary>
+        /// <summary>The threshold of the four directions.</summary>
         public float StateThreshold
         {
             get { return stateThreshold; }
@@ -93,24 +80,14 @@ namespace InControl
             UpdateWithAxes(twoAxisInputControl.X, twoAxisInputControl.Y, deltaTime);
         }
 
-        public void Filter(Vector2 value, float deltaTime)
-        {
-            UpdateWithAxes(value.x, value.y, deltaTime);
-        }
-
         public void UpdateWithAxes(float x, float y, float deltaTime = 0f)
         {
             this.x = x;
             this.y = y;
-            lastState = thisState;
-            thisState = Mathf.Sqrt(x * x + y * y) > stateThreshold;
             Left.UpdateWithValue(Mathf.Max(0f, -x));
             Right.UpdateWithValue(Mathf.Max(0f, x));
             Up.UpdateWithValue(Mathf.Max(0f, y));
             Down.UpdateWithValue(Mathf.Max(0f, -y));
         }
-
-        public static implicit operator bool(TwoAxisInputControl control) { return control.IsPressed; }
-        public static implicit operator Vector2(TwoAxisInputControl control) { return control.Value; }
     }
 }

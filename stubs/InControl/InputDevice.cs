@@ -5,27 +5,19 @@ using UnityEngine;
 namespace InControl
 {
     /// <summary>
-    /// A game pad. The host's device reads UnityEngine.Host.Stick into Direction and the LeftStick... controls once per
+    /// The host's game pad. It reads UnityEngine.Host.Stick into Direction and the LeftStick... controls once per
     /// frame (on first read or from InputManager's updater), and its buttons from Unity's joystick button keys
     /// (Action1 JoystickButton0, Action2 JoystickButton1, Back JoystickButton6, Start JoystickButton7), which the
-    /// host's press/hold feed; the DPad stays released. InputDevice.Null reads nothing.
+    /// host's press/hold feed; the DPad stays released.
     /// </summary>
     public class InputDevice
     {
-        public static readonly InputDevice Null = new InputDevice("None", false);
-
-        public string Name;
-        readonly bool readsHost;
         readonly Dictionary<InputControlType, InputControl> controls = new Dictionary<InputControlType, InputControl>();
         readonly TwoAxisInputControl direction = new TwoAxisInputControl();
         int updatedFrame = -1;
 
-        public InputDevice(string name) : this(name, false) { }
-
-        internal InputDevice(string name, bool readsHost)
+        internal InputDevice()
         {
-            Name = name;
-            this.readsHost = readsHost;
             foreach (InputControlType type in System.Enum.GetValues(typeof(InputControlType)))
             {
                 InputControl control = new InputControl(type);
@@ -38,11 +30,7 @@ namespace InControl
         /// <summary>The DPad when it is pushed, else the left stick: here the host's stick.</summary>
         public TwoAxisInputControl Direction { get { return direction; } }
 
-        public InputControl GetControl(InputControlType controlType)
-        {
-            InputControl control;
-            return controls.TryGetValue(controlType, out control) ? control : controls[InputControlType.None];
-        }
+        public InputControl GetControl(InputControlType controlType) { return controls[controlType]; }
 
         /// <summary>Updates the controls once per frame.</summary>
         internal void Refresh()
@@ -50,9 +38,9 @@ namespace InControl
             int frame = Time.frameCount;
             if (frame == updatedFrame) return;
             updatedFrame = frame;
-            Vector2 stick = readsHost ? Host.Stick : Vector2.zero;
+            Vector2 stick = Host.Stick;
             direction.UpdateWithAxes(stick.x, stick.y);
-            foreach (InputControl control in controls.Values) control.UpdateWithValue(readsHost ? ValueOf(control.Target, stick) : 0f);
+            foreach (InputControl control in controls.Values) control.UpdateWithValue(ValueOf(control.Target, stick));
         }
 
         /// <summary>A stick direction past the 0.2 dead zone, or a button's joystick key; the host feeds no DPad.</summary>
@@ -75,7 +63,5 @@ namespace InControl
         }
 
         internal void ResetFrame() { updatedFrame = -1; }
-
-        public override string ToString() { return "InputDevice " + Name; }
     }
 }

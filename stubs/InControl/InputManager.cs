@@ -10,7 +10,7 @@ namespace InControl
     /// </summary>
     public static class InputManager
     {
-        static readonly InputDevice hostDevice = new InputDevice("Host Pad", true);
+        static readonly InputDevice hostDevice = new InputDevice();
         internal static readonly List<PlayerActionSet> playerActionSets = new List<PlayerActionSet>();
         static InControlManager updater;
 

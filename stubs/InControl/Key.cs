@@ -7,7 +7,6 @@ namespace InControl
     /// <summary>Keyboard keys a PlayerAction can be bound to (InControl's names; only those bound).</summary>
     public enum Key
     {
-        None,
         A, D, S, W,
         LeftArrow, RightArrow, UpArrow, DownArrow,
         Escape, Backspace, Space, Return
@@ -23,10 +22,10 @@ namespace InControl
             KeyCode code;
             if (!codes.TryGetValue(key, out code))
             {
-                if (!System.Enum.TryParse(key.ToString(), out code)) code = KeyCode.None;
+                code = (KeyCode)System.Enum.Parse(typeof(KeyCode), key.ToString());
                 codes[key] = code;
             }
-            return code != KeyCode.None && Input.GetKey(code);
+            return Input.GetKey(code);
         }
     }
 }

@@ -25,8 +25,6 @@ namespace PathologicalGames
             }
         }
 
-        public int Count { get { pools.RemoveAll(p => p == null); return pools.Count; } }
-
         public ICollection<string> Keys
         {
             get { List<string> keys = new List<string>(); foreach (SpawnPool p in pools) if (p != null) keys.Add(p.poolName); return keys; }

@@ -2,7 +2,7 @@
 
 public class NetworkingPeer
 {
-    /// <summary>Set while a level loads with the message queue paused; cleared when the new scene is loaded.</summary>
+    /// <summary>Set by the scripts while a level loads with the message queue paused.</summary>
     public bool loadingLevelAndPausedNetwork;
 
     public string ServerAddress

@@ -1,23 +1,16 @@
-// Stand-in for Photon PUN classic's enums and [PunRPC] attribute (PhotonTargets, ConnectionState, ClientState, HostingOption, LobbyType), in-process; not Photon's code.
+// Stand-in for Photon PUN classic's enums and [PunRPC] attribute (PhotonTargets, ConnectionState, ClientState), in-process; not Photon's code.
 
 /// <summary>Marks a method that PhotonView.RPC may call.</summary>
 [System.AttributeUsage(System.AttributeTargets.Method)]
 public class PunRPC : System.Attribute { }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+/// <summary>The targets the scripts send RPCs to (PUN's values); both reach this client.</summary>
+public enum PhotonTargets { All = 0, AllBufferedViaServer = 6 }
 
-public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting, InitializingApplication }
+public enum ConnectionState { Disconnected, Connecting, Connected }
 
-/// <summary>PhotonNetwork.connectionStateDetailed: the client's detailed state, as PUN classic names it.</summary>
+/// <summary>PhotonNetwork.connectionStateDetailed: the client's detailed state, as PUN classic names it (PUN's values).</summary>
 public enum ClientState
 {
-    Uninitialized, PeerCreated, Queued, Authenticated, JoinedLobby, DisconnectingFromMasterserver,
-    ConnectingToGameserver, ConnectedToGameserver, Joining, Joined, Leaving, DisconnectingFromGameserver,
-    ConnectingToMasterserver, QueuedComingFromGameserver, Disconnecting, Disconnected, ConnectedToMaster,
-    ConnectingToNameServer, ConnectedToNameServer, DisconnectingFromNameServer, Authenticating
+    PeerCreated = 1, JoinedLobby = 4, Joining = 8, Joined = 9, ConnectingToMasterserver = 12, Disconnected = 15, ConnectedToMaster = 16
 }
-
-public enum LobbyType : byte { Default = 0, SqlLobby = 2, AsyncRandomLobby = 3 }
-
-/// <summary>ServerSettings.HostType.</summary>
-public enum HostingOption { NotSet = 0, PhotonCloud = 1, SelfHosted = 2, OfflineMode = 3, BestRegion = 4 }

@@ -1,29 +1,23 @@
 // Stand-in for Photon PUN classic's PhotonNetwork, in-process: offline mode, a connection to the in-process PhotonServer that advances over frames, rooms, callbacks, Instantiate and LoadLevel; not Photon's code.
 using System.Collections.Generic;
 using System.Reflection;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Timing: offline mode answers at once (OnConnectedToMaster when offlineMode is set; CreateRoom/JoinRoom
-/// send OnCreatedRoom and OnJoinedRoom before they return). Online, every server answer comes on a later
-/// frame, from the PhotonHandler's Update: ConnectUsingSettings -> next frame ConnectedToMaster -> next frame
-/// JoinedLobby (OnJoinedLobby; with autoJoinLobby false, OnConnectedToMaster instead, as PUN does);
-/// CreateRoom/JoinRoom -> next frame joined (OnCreatedRoom, OnJoinedRoom) or failed. LeaveRoom, LeaveLobby
-/// and Disconnect act at once (then back in the lobby on the next frame after LeaveRoom).
-/// RPCs run at once on this client (there are no others).
+/// Timing: offline mode answers at once (CreateRoom/JoinRoom send OnJoinedRoom before they return). Online,
+/// every server answer comes on a later frame, from the PhotonHandler's Update: ConnectUsingSettings -> next
+/// frame ConnectedToMaster -> next frame JoinedLobby (OnJoinedLobby); CreateRoom/JoinRoom -> next frame joined
+/// (OnJoinedRoom) or failed (back on the master or in the lobby). LeaveRoom, LeaveLobby and Disconnect act at
+/// once (then back in the lobby on the next frame after LeaveRoom). RPCs run at once on this client (there are no others).
 /// </summary>
 public static class PhotonNetwork
 {
     public static ServerSettings PhotonServerSettings = ServerSettings.FromEnvironment();
     public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
     public static bool automaticallySyncScene;
-    public static bool autoJoinLobby = true;
     public static bool isMessageQueueRunning = true;
-    public static bool InstantiateInRoomOnly = true;
-    public static string gameVersion;
-    public static PhotonPlayer player = new PhotonPlayer(true, -1, "");
+    public static PhotonPlayer player = new PhotonPlayer(-1, "");
 
     static bool isOfflineMode;
     static Room offlineRoom;
@@ -31,7 +25,6 @@ public static class PhotonNetwork
     static ClientState state = ClientState.PeerCreated;
     static bool initialConnect;
     static bool lobby;
-    static int lastRoomListVersion = -1;
     static PhotonHandler handler;
     static List<Pending> pending = new List<Pending>();
     class Pending { public int frame; public System.Action action; }
@@ -42,7 +35,6 @@ public static class PhotonNetwork
     static int lastPlayerViewId;
     static bool instantiating;
     static int instantiatingOwner;
-    static object[] instantiatingData;
 
     static PhotonNetwork()
     {
@@ -58,7 +50,6 @@ public static class PhotonNetwork
         state = ClientState.PeerCreated;
         initialConnect = false;
         lobby = false;
-        lastRoomListVersion = -1;
         if (handler != null) Object.Destroy(handler.gameObject);
         handler = null;
         pending.Clear();
@@ -69,12 +60,8 @@ public static class PhotonNetwork
         lastPlayerViewId = 0;
         instantiating = false;
         automaticallySyncScene = false;
-        autoJoinLobby = true;
-        isMessageQueueRunning = true;
-        InstantiateInRoomOnly = true;
-        networkingPeer.loadingLevelAndPausedNetwork = false;
         PhotonServerSettings = ServerSettings.FromEnvironment();
-        player = new PhotonPlayer(true, -1, "");
+        player = new PhotonPlayer(-1, "");
         PhotonServer.Reset();
     }
 
@@ -95,7 +82,6 @@ public static class PhotonNetwork
             isOfflineMode = value;
             offlineRoom = null;
             player.ID = -1;
-            if (isOfflineMode) SendMonoMessage("OnConnectedToMaster");
         }
     }
 
@@ -104,21 +90,11 @@ public static class PhotonNetwork
         get
         {
             if (isOfflineMode) return true;
-            return !initialConnect && state != ClientState.PeerCreated && state != ClientState.Disconnected && state != ClientState.Disconnecting;
+            return !initialConnect && state != ClientState.PeerCreated && state != ClientState.Disconnected;
         }
     }
 
     public static bool connecting { get { return initialConnect && !isOfflineMode; } }
-
-    public static bool connectedAndReady
-    {
-        get
-        {
-            if (!connected) return false;
-            if (isOfflineMode) return true;
-            return state == ClientState.ConnectedToMaster || state == ClientState.JoinedLobby || state == ClientState.Joined;
-        }
-    }
 
     public static ConnectionState connectionState
     {
@@ -129,10 +105,7 @@ public static class PhotonNetwork
             {
                 case ClientState.PeerCreated:
                 case ClientState.Disconnected: return ConnectionState.Disconnected;
-                case ClientState.Disconnecting: return ConnectionState.Disconnecting;
-                case ClientState.ConnectingToMasterserver:
-                case ClientState.ConnectingToNameServer:
-                case ClientState.Authenticating: return ConnectionState.Connecting;
+                case ClientState.ConnectingToMasterserver: return ConnectionState.Connecting;
                 default: return ConnectionState.Connected;
             }
         }
@@ -160,12 +133,10 @@ public static class PhotonNetwork
         }
     }
 
-    public static string playerName { get { return player.name; } set { player.name = value; } }
+    public static string playerName { get { return player.name; } }
     public static string ServerAddress { get { return networkingPeer.ServerAddress; } }
     public static int countOfPlayers { get { return isOfflineMode || !connected ? 0 : PhotonServer.PlayersOnline; } }
     public static int countOfRooms { get { return isOfflineMode || !connected ? 0 : PhotonServer.Rooms.Count; } }
-
-    public static double time { get { return Time.time; } }
 
     // ---- connection ----
 
@@ -177,17 +148,11 @@ public static class PhotonNetwork
             Debug.LogWarning("PhotonNetwork.ConnectUsingSettings: already connecting or connected (" + state + ").");
             return false;
         }
-        if (PhotonServerSettings.HostType == HostingOption.OfflineMode)
-        {
-            offlineMode = true;
-            return true;
-        }
         if (isOfflineMode)
         {
             offlineMode = false;
             Debug.LogWarning("PhotonNetwork.ConnectUsingSettings: offline mode is turned off.");
         }
-        PhotonNetwork.gameVersion = gameVersion;
         initialConnect = true;
         state = ClientState.ConnectingToMasterserver;
         Later(ArrivedOnMaster);
@@ -199,8 +164,7 @@ public static class PhotonNetwork
         initialConnect = false;
         state = ClientState.ConnectedToMaster;
         player.ID = -1;
-        if (autoJoinLobby) Later(ArrivedInLobby);
-        else SendMonoMessage("OnConnectedToMaster");
+        Later(ArrivedInLobby);
     }
 
     static void ArrivedInLobby()
@@ -208,16 +172,7 @@ public static class PhotonNetwork
         if (state != ClientState.ConnectedToMaster) return;
         state = ClientState.JoinedLobby;
         lobby = true;
-        lastRoomListVersion = PhotonServer.version;
         SendMonoMessage("OnJoinedLobby");
-        SendMonoMessage("OnReceivedRoomListUpdate");
-    }
-
-    public static bool JoinLobby()
-    {
-        if (isOfflineMode || state != ClientState.ConnectedToMaster) return false;
-        Later(ArrivedInLobby);
-        return true;
     }
 
     public static bool LeaveLobby()
@@ -225,11 +180,10 @@ public static class PhotonNetwork
         if (!connected || !insideLobby) return false;
         lobby = false;
         state = ClientState.ConnectedToMaster;
-        SendMonoMessage("OnLeftLobby");
         return true;
     }
 
-    /// <summary>Offline: ends offline mode. Online: leaves the room, disconnected at once (OnDisconnectedFromPhoton).</summary>
+    /// <summary>Offline: ends offline mode. Online: leaves the room, disconnected at once.</summary>
     public static void Disconnect()
     {
         pending.Clear();
@@ -238,7 +192,6 @@ public static class PhotonNetwork
             isOfflineMode = false;
             offlineRoom = null;
             state = ClientState.Disconnected;
-            SendMonoMessage("OnDisconnectedFromPhoton");
             return;
         }
         if (state == ClientState.PeerCreated || state == ClientState.Disconnected) return;
@@ -246,7 +199,6 @@ public static class PhotonNetwork
         lobby = false;
         initialConnect = false;
         state = ClientState.Disconnected;
-        SendMonoMessage("OnDisconnectedFromPhoton");
     }
 
     // ---- rooms ----
@@ -275,14 +227,8 @@ public static class PhotonNetwork
         lobby = false;
         Later(delegate
         {
-            if (PhotonServer.FindRoom(roomName) != null)
-            {
-                Back(before);
-                SendMonoMessage("OnPhotonCreateRoomFailed", (object)new object[] { (short)32766, "A room of that name exists." });
-                return;
-            }
-            Room created = PhotonServer.Create(roomName, roomOptions);
-            Joined(created, true);
+            if (PhotonServer.FindRoom(roomName) != null) { Back(before); return; }   // a room of that name exists
+            Joined(PhotonServer.Create(roomName, roomOptions));
         });
         return true;
     }
@@ -311,28 +257,18 @@ public static class PhotonNetwork
         Later(delegate
         {
             Room target = PhotonServer.FindRoom(roomName);
-            object[] failure = null;
-            if (target == null) failure = new object[] { (short)32758, "No such room" };
-            else if (!target.open) failure = new object[] { (short)32764, "Room closed" };
-            else if (target.maxPlayers > 0 && target.playerCount >= target.maxPlayers) failure = new object[] { (short)32765, "Room full" };
-            if (failure != null)
-            {
-                Back(before);
-                SendMonoMessage("OnPhotonJoinRoomFailed", (object)failure);
-                return;
-            }
-            Joined(target, false);
+            if (target == null || (target.maxPlayers > 0 && target.playerCount >= target.maxPlayers)) { Back(before); return; }   // no such room, or full
+            Joined(target);
         });
         return true;
     }
 
-    /// <summary>Offline: OnLeftRoom at once. Online: leaves at once (OnLeftRoom; the objects PhotonNetwork.Instantiate made are destroyed, as PUN cleans up), back in the lobby next frame.</summary>
+    /// <summary>Offline: at once. Online: leaves at once (the objects PhotonNetwork.Instantiate made are destroyed, as PUN cleans up), back in the lobby next frame.</summary>
     public static bool LeaveRoom()
     {
         if (isOfflineMode)
         {
             offlineRoom = null;
-            SendMonoMessage("OnLeftRoom");
             return true;
         }
         if (currentRoom == null)
@@ -342,24 +278,23 @@ public static class PhotonNetwork
         }
         LeftRoom();
         state = ClientState.ConnectedToMaster;
-        if (autoJoinLobby) Later(ArrivedInLobby);
-        else Later(delegate { if (state == ClientState.ConnectedToMaster) SendMonoMessage("OnConnectedToMaster"); });
+        Later(ArrivedInLobby);
         return true;
     }
 
-    /// <summary>The rooms listed in the lobby (visible rooms; snapshots with the lobby-listed properties). Empty outside the lobby.</summary>
+    /// <summary>The rooms listed in the lobby (snapshots with the lobby-listed properties). Empty outside the lobby.</summary>
     public static RoomInfo[] GetRoomList()
     {
         if (!insideLobby) return new RoomInfo[0];
         List<RoomInfo> list = new List<RoomInfo>();
-        foreach (Room r in PhotonServer.Rooms) if (r.visible) list.Add(new RoomInfo(r));
+        foreach (Room r in PhotonServer.Rooms) list.Add(new RoomInfo(r));
         return list.ToArray();
     }
 
     static bool OnMaster(string operation)
     {
         if (state == ClientState.ConnectedToMaster || state == ClientState.JoinedLobby) return true;
-        Debug.LogError("PhotonNetwork." + operation + ": not on the master server yet (" + state + "); wait for OnJoinedLobby or OnConnectedToMaster.");
+        Debug.LogError("PhotonNetwork." + operation + ": not on the master server yet (" + state + "); wait for OnJoinedLobby.");
         return false;
     }
 
@@ -372,20 +307,17 @@ public static class PhotonNetwork
     static void EnterOfflineRoom(string roomName, RoomOptions options)
     {
         offlineRoom = new Room(roomName, options);
-        offlineRoom.offline = true;
         offlineRoom.playerCount = 1;
         offlineRoom.masterClientId = 1;
         player.ID = 1;
-        SendMonoMessage("OnCreatedRoom");
         SendMonoMessage("OnJoinedRoom");
     }
 
-    static void Joined(Room target, bool created)
+    static void Joined(Room target)
     {
         player.ID = PhotonServer.Enter(target);
         currentRoom = target;
         state = ClientState.Joined;
-        if (created) SendMonoMessage("OnCreatedRoom");
         SendMonoMessage("OnJoinedRoom");
     }
 
@@ -397,7 +329,6 @@ public static class PhotonNetwork
         player.ID = -1;
         foreach (GameObject go in instantiated) if (go != null) Object.Destroy(go);
         instantiated.Clear();
-        SendMonoMessage("OnLeftRoom");
     }
 
     // ---- scenes and objects ----
@@ -405,32 +336,24 @@ public static class PhotonNetwork
     public static void LoadLevel(string levelName)
     {
         if (automaticallySyncScene) networkingPeer.SetLevelInPropsIfSynced(levelName);
-        isMessageQueueRunning = false;
-        networkingPeer.loadingLevelAndPausedNetwork = true;
-        EnsureHandler();
         SceneManager.LoadScene(levelName);
     }
 
+    /// <summary>Instantiates Resources.Load(prefabName); its PhotonViews belong to this client (isMine).</summary>
     public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
     {
-        return Instantiate(prefabName, position, rotation, group, null);
-    }
-
-    /// <summary>Instantiates Resources.Load(prefabName); its PhotonViews belong to this client (isMine).</summary>
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data)
-    {
-        if (!connected || (InstantiateInRoomOnly && !inRoom))
+        if (!connected || !inRoom)
         {
             Debug.LogError("PhotonNetwork.Instantiate " + prefabName + ": not in a room (" + connectionStateDetailed + ").");
             return null;
         }
-        return InstantiateFor(player.ID, prefabName, position, rotation, data);
+        return InstantiateFor(player.ID, prefabName, position, rotation);
     }
 
     /// <summary>Instantiates a room object owned by the scene: only the master client may (isMine for the master).</summary>
     public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data)
     {
-        if (!connected || (InstantiateInRoomOnly && !inRoom))
+        if (!connected || !inRoom)
         {
             Debug.LogError("PhotonNetwork.InstantiateSceneObject " + prefabName + ": not in a room (" + connectionStateDetailed + ").");
             return null;
@@ -440,10 +363,10 @@ public static class PhotonNetwork
             Debug.LogError("PhotonNetwork.InstantiateSceneObject " + prefabName + ": only the master client may.");
             return null;
         }
-        return InstantiateFor(0, prefabName, position, rotation, data);
+        return InstantiateFor(0, prefabName, position, rotation);
     }
 
-    static GameObject InstantiateFor(int ownerId, string prefabName, Vector3 position, Quaternion rotation, object[] data)
+    static GameObject InstantiateFor(int ownerId, string prefabName, Vector3 position, Quaternion rotation)
     {
         GameObject prefab = Resources.Load(prefabName) as GameObject;
         if (prefab == null)
@@ -459,7 +382,6 @@ public static class PhotonNetwork
         GameObject go;
         instantiating = true;
         instantiatingOwner = ownerId;
-        instantiatingData = data;
         try
         {
             go = (GameObject)Object.Instantiate(prefab, position, rotation);
@@ -468,11 +390,8 @@ public static class PhotonNetwork
         finally
         {
             instantiating = false;
-            instantiatingData = null;
         }
         if (!isOfflineMode) instantiated.Add(go);
-        PhotonMessageInfo info = new PhotonMessageInfo(player, time, go.GetComponent<PhotonView>());
-        foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>()) Invoke(behaviour, "OnPhotonInstantiate", info);
         return go;
     }
 
@@ -484,7 +403,6 @@ public static class PhotonNetwork
         if (instantiating)
         {
             view.ownerId = instantiatingOwner;
-            view.instantiationData = instantiatingData;
             lastPlayerViewId = lastPlayerViewId % 999 + 1;
             view.viewID = instantiatingOwner > 0 ? instantiatingOwner * 1000 + lastPlayerViewId : ++lastSceneViewId;
         }
@@ -500,24 +418,21 @@ public static class PhotonNetwork
 
     // ---- callbacks and frames ----
 
-    /// <summary>Calls the method on every live MonoBehaviour that has it (any access, through the class hierarchy).</summary>
-    internal static void SendMonoMessage(string methodName, params object[] parameters)
+    /// <summary>Calls the parameterless method on every live MonoBehaviour that has it (any access, through the class hierarchy).</summary>
+    static void SendMonoMessage(string methodName)
     {
-        object argument = parameters == null || parameters.Length == 0 ? null : parameters.Length == 1 ? parameters[0] : parameters;
         foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
-            if (behaviour != null) Invoke(behaviour, methodName, argument);
+            if (behaviour != null) Invoke(behaviour, methodName);
     }
 
-    static void Invoke(MonoBehaviour behaviour, string methodName, object argument)
+    static void Invoke(MonoBehaviour behaviour, string methodName)
     {
         for (System.Type type = behaviour.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
         {
             foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (method.Name != methodName) continue;
-                ParameterInfo[] ps = method.GetParameters();
-                if (ps.Length > 1 || (ps.Length == 1 && argument != null && !ps[0].ParameterType.IsInstanceOfType(argument))) continue;
-                try { method.Invoke(behaviour, ps.Length == 0 ? null : new object[] { argument }); }
+                if (method.Name != methodName || method.GetParameters().Length != 0) continue;
+                try { method.Invoke(behaviour, null); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); } // logged, as Unity's SendMessage does; the others still get it
                 return;
             }
@@ -543,17 +458,5 @@ public static class PhotonNetwork
     {
         foreach (Pending entry in pending.FindAll(p => p.frame < Time.frameCount))
             if (pending.Remove(entry)) entry.action(); // else cancelled by Disconnect meanwhile
-        if (insideLobby && lastRoomListVersion != PhotonServer.version)
-        {
-            lastRoomListVersion = PhotonServer.version;
-            SendMonoMessage("OnReceivedRoomListUpdate");
-        }
-    }
-
-    /// <summary>A new scene was loaded: the paused message queue runs again, as PUN does.</summary>
-    internal static void SceneLoaded()
-    {
-        isMessageQueueRunning = true;
-        networkingPeer.loadingLevelAndPausedNetwork = false;
     }
 }

@@ -10,7 +10,6 @@ using ExitGames.Client.Photon;
 public static class PhotonServer
 {
     static readonly List<Room> rooms = new List<Room>();
-    internal static int version;
 
     static PhotonServer()
     {
@@ -39,7 +38,6 @@ public static class PhotonServer
         room.nextActorId = room.playerCount + 1;
         room.masterClientId = room.playerCount > 0 ? 1 : 0;
         rooms.Add(room);
-        Changed();
         return room;
     }
 
@@ -47,17 +45,6 @@ public static class PhotonServer
     {
         foreach (Room room in rooms) if (room.name == name) return room;
         return null;
-    }
-
-    /// <summary>Removes a room from the server (its players are gone). Returns false when there is none.</summary>
-    public static bool CloseRoom(string name)
-    {
-        Room room = FindRoom(name);
-        if (room == null) return false;
-        rooms.Remove(room);
-        room.removedFromList = true;
-        Changed();
-        return true;
     }
 
     /// <summary>Players online (PhotonNetwork.countOfPlayers): everyone in the rooms, plus this client when it is online outside a room.</summary>
@@ -75,16 +62,12 @@ public static class PhotonServer
     internal static void Reset()
     {
         rooms.Clear();
-        Changed();
     }
-
-    internal static void Changed() { version++; }
 
     internal static Room Create(string name, RoomOptions options)
     {
         Room room = new Room(name, options);
         rooms.Add(room);
-        Changed();
         return room;
     }
 
@@ -94,15 +77,13 @@ public static class PhotonServer
         int actorId = room.nextActorId++;
         room.playerCount++;
         if (room.masterClientId == 0) room.masterClientId = actorId;
-        Changed();
         return actorId;
     }
 
     internal static void Leave(Room room, int actorId)
     {
         room.playerCount = System.Math.Max(0, room.playerCount - 1);
-        if (room.playerCount == 0) { rooms.Remove(room); room.removedFromList = true; }
+        if (room.playerCount == 0) rooms.Remove(room);
         else if (room.masterClientId == actorId) room.masterClientId = -1; // another (remote) player becomes master
-        Changed();
     }
 }

@@ -1,63 +1,26 @@
-// Stand-in for Photon PUN's PhotonStream and PhotonMessageInfo, in-process: the queue OnPhotonSerializeView writes to or reads from; not Photon's code.
-using System.Collections.Generic;
+// Stand-in for Photon PUN's PhotonStream and PhotonMessageInfo, in-process: what OnPhotonSerializeView takes; not Photon's code.
 using UnityEngine;
 
+/// <summary>
+/// The stream OnPhotonSerializeView is given. Nothing here serializes views (there are no other clients), so no
+/// stream is ever written: isWriting is false, and there is nothing to read.
+/// </summary>
 public class PhotonStream
 {
-    readonly bool write;
-    readonly List<object> data;
-    int currentItem;
-
-    public PhotonStream(bool write, object[] incomingData)
-    {
-        this.write = write;
-        data = incomingData == null ? new List<object>() : new List<object>(incomingData);
-    }
-
-    public bool isWriting { get { return write; } }
-    public bool isReading { get { return !write; } }
-    public int Count { get { return data.Count; } }
+    public bool isWriting { get { return false; } }
 
     public void SendNext(object obj)
     {
-        if (!write)
-        {
-            Debug.LogError("PhotonStream.SendNext: this stream is being read.");
-            return;
-        }
-        data.Add(obj);
+        Debug.LogError("PhotonStream.SendNext: this stream is being read.");
     }
 
     public object ReceiveNext()
     {
-        if (write)
-        {
-            Debug.LogError("PhotonStream.ReceiveNext: this stream is being written.");
-            return null;
-        }
-        if (currentItem >= data.Count)
-        {
-            Debug.LogError("PhotonStream.ReceiveNext: nothing left to read.");
-            return null;
-        }
-        return data[currentItem++];
+        Debug.LogError("PhotonStream.ReceiveNext: nothing left to read.");
+        return null;
     }
-
-    public object[] ToArray() { return data.ToArray(); }
 }
 
 public struct PhotonMessageInfo
 {
-    public readonly PhotonPlayer sender;
-    public readonly double timestamp;
-    public readonly PhotonView photonView;
-
-    public PhotonMessageInfo(PhotonPlayer player, double timestamp, PhotonView view)
-    {
-        sender = player;
-        this.timestamp = timestamp;
-        photonView = view;
-    }
-
-    public override string ToString() { return string.Format("[PhotonMessageInfo: Sender='{1}' Senttime={0}]", timestamp, sender); }
 }

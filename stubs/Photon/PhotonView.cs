@@ -8,30 +8,22 @@ public class PhotonView : MonoBehaviour
     public int viewID;
     /// <summary>The actor ID of the owner; 0 for a scene object (owned by the master client).</summary>
     public int ownerId;
-    public object[] instantiationData;
 
     void Awake()
     {
         PhotonNetwork.RegisterView(this);
     }
 
-    void Registered() { PhotonNetwork.RegisterView(this); }
-
-    public bool isSceneView { get { Registered(); return ownerId == 0; } }
     public bool isMine
     {
-        get { Registered(); return ownerId == PhotonNetwork.player.ID || (ownerId == 0 && PhotonNetwork.isMasterClient); }
+        get { PhotonNetwork.RegisterView(this); return ownerId == PhotonNetwork.player.ID || (ownerId == 0 && PhotonNetwork.isMasterClient); }
     }
-    public bool IsMine { get { return isMine; } }
-    public int ViewID { get { Registered(); return viewID; } }
-    public PhotonPlayer owner { get { Registered(); return ownerId == PhotonNetwork.player.ID && ownerId != -1 ? PhotonNetwork.player : null; } }
 
     public static PhotonView Get(Component component) { return component.GetComponent<PhotonView>(); }
 
     /// <summary>
-    /// Calls the [PunRPC] method methodName whose parameters take the arguments (a last PhotonMessageInfo
-    /// parameter is filled in) on every MonoBehaviour of this GameObject, at once, when the targets include
-    /// this client (All..., or MasterClient on the master). Others/OthersBuffered reach no one here.
+    /// Calls the [PunRPC] method methodName whose parameters take the arguments on every MonoBehaviour of this
+    /// GameObject, at once (the targets the scripts use, All and AllBufferedViaServer, include this client).
     /// Needs a room or offline mode, as PUN does; a missing method is logged as an error, as PUN does.
     /// </summary>
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
@@ -46,8 +38,6 @@ public class PhotonView : MonoBehaviour
             Debug.LogWarning("PhotonView.RPC " + methodName + ": not in a room; not sent.");
             return;
         }
-        if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
-        if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient) return;
         ExecuteRpc(methodName, parameters ?? new object[] { null });
     }
 
@@ -82,8 +72,7 @@ public class PhotonView : MonoBehaviour
 
     object[] Match(ParameterInfo[] ps, object[] args)
     {
-        bool withInfo = ps.Length == args.Length + 1 && ps[ps.Length - 1].ParameterType == typeof(PhotonMessageInfo);
-        if (ps.Length != args.Length && !withInfo) return null;
+        if (ps.Length != args.Length) return null;
         object[] callArgs = new object[ps.Length];
         for (int i = 0; i < args.Length; i++)
         {
@@ -91,12 +80,6 @@ public class PhotonView : MonoBehaviour
             if (args[i] == null ? p.IsValueType : !p.IsInstanceOfType(args[i])) return null;
             callArgs[i] = args[i];
         }
-        if (withInfo) callArgs[ps.Length - 1] = new PhotonMessageInfo(PhotonNetwork.player, PhotonNetwork.time, this);
         return callArgs;
-    }
-
-    public override string ToString()
-    {
-        return string.Format("View ({0}){1} on {2} {3}", viewID, isSceneView ? " (scene)" : "", gameObject != null ? gameObject.name : "GO==null", isMine ? "mine" : "");
     }
 }

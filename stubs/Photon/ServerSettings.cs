@@ -7,11 +7,9 @@
 /// </summary>
 public class ServerSettings
 {
-    public HostingOption HostType = HostingOption.SelfHosted;
     public string ServerAddress = "127.0.0.1";
     public int ServerPort = 5055;
     public string AppID = "localapp-0000-0000-0000-000000000000";
-    public bool JoinLobby = true;
 
     public static ServerSettings FromEnvironment()
     {
@@ -22,6 +20,4 @@ public class ServerSettings
         if (!string.IsNullOrEmpty(appId)) settings.AppID = appId.PadRight(8, '0');
         return settings;
     }
-
-    public override string ToString() { return "ServerSettings: " + HostType + " " + ServerAddress + ":" + ServerPort; }
 }

@@ -6,17 +6,13 @@ namespace UnityEngine
     {
         AudioClip m_Clip;
         float m_Volume = 1F;
-        float m_Pitch = 1F;
         bool m_Loop;
-        bool m_Mute;
         bool m_Playing;
         float m_StartTime;
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
 
         // Playing from Play() until Stop(); a clip that does not loop ends after its length (when it has one).
         public bool isPlaying
@@ -44,9 +40,7 @@ namespace UnityEngine
             if (wasPlaying) Host.Sounds.Add("stop: " + m_Clip.name);
         }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1F); }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip)
         {
             if (clip == null)
             {

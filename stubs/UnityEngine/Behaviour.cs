@@ -3,19 +3,7 @@ namespace UnityEngine
 {
     public class Behaviour : Component
     {
-        bool isEnabled = true;
-
-        // Turning a MonoBehaviour on or off on an active object sends OnEnable / OnDisable, as in Unity.
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                if (isEnabled == value) return;
-                isEnabled = value;
-                if (this is MonoBehaviour mb) Engine.RefreshEnabled(mb);
-            }
-        }
-        public bool isActiveAndEnabled { get { return isEnabled && go != null && !destroyed && go.activeInHierarchy; } }
+        public bool enabled { get; set; } = true;
+        public bool isActiveAndEnabled { get { return enabled && go != null && !destroyed && go.activeInHierarchy; } }
     }
 }

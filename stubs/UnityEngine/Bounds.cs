@@ -1,40 +1,14 @@
 // Stand-in for Unity's Bounds (UnityEngine): plain, in-process; not Unity's code.
-using System;
-
 namespace UnityEngine
 {
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         Vector3 m_Center;
         Vector3 m_Extents;
 
         public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5F; }
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public Vector3 size { get { return m_Extents * 2.0F; } set { m_Extents = value * 0.5F; } }
-        public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-        public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-        public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
-
-        public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5F; m_Center = min + m_Extents; }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public bool Intersects(Bounds bounds)
-        {
-            Vector3 lo = min, hi = max, blo = bounds.min, bhi = bounds.max;
-            return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
-        }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
-        public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
-        public bool Equals(Bounds other) { return center.Equals(other.center) && extents.Equals(other.extents); }
-        public override bool Equals(object other) { return other is Bounds && Equals((Bounds)other); }
-        public override int GetHashCode() { return center.GetHashCode() ^ (extents.GetHashCode() << 2); }
-        public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
+        public Vector3 center { get { return m_Center; } }
+        public Vector3 size { get { return m_Extents * 2.0F; } }
     }
 }

@@ -4,17 +4,8 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        bool m_Orthographic;
-        float m_OrthographicSize = 5F;
-        float m_FieldOfView = 60F;
-        Color m_BackgroundColor = new Color(0.19215687F, 0.3019608F, 0.4745098F, 0F);
-        float m_Depth;
-
-        public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
-        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
-        public float depth { get { return m_Depth; } set { m_Depth = value; } }
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5F;
 
         // The first enabled camera of an active object tagged "MainCamera"; null when there is none.
         public static Camera main
@@ -28,6 +19,5 @@ namespace UnityEngine
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 }

@@ -1,26 +1,20 @@
 // Stand-in for Unity's YieldInstruction, WaitForSeconds, Coroutine and AsyncOperation (UnityEngine): plain, in-process; not Unity's code.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
     // Resumes the coroutine once this many seconds of scaled time have passed.
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    // A running coroutine; yield it to wait until it has finished.
-    public sealed class Coroutine : YieldInstruction
+    // A running coroutine (it yields null or a WaitForSeconds).
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal object waitingFor;
+        internal IEnumerator routine;
         internal float resumeAt;
         internal int lastStepFrame;
         internal bool done;
@@ -29,7 +23,7 @@ namespace UnityEngine
 
     // A scene load in progress (SceneManager.LoadSceneAsync): progress rises to 0.9 over frames and the
     // load happens a frame after allowSceneActivation is found true.
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string sceneName;
         internal int steps;

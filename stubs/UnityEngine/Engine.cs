@@ -47,8 +47,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = m.Invoke(mb, args);
-                if (result is IEnumerator routine && !mb.destroyed && mb.gameObject.activeInHierarchy) StartCoroutine(mb, routine, null);
+                m.Invoke(mb, args);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
@@ -78,7 +77,7 @@ namespace UnityEngine
             if (mb != null && !go.isAsset)
             {
                 behaviours.Add(mb);
-                if (lifeCycle && go.activeInHierarchy) { Awake(mb); Enable(mb); }
+                if (lifeCycle && go.activeInHierarchy) Awake(mb);
             }
             return c;
         }
@@ -88,24 +87,7 @@ namespace UnityEngine
             mb.awoken = true;
             CallByName(mb, "Awake");
         }
-        static void Enable(MonoBehaviour mb)
-        {
-            if (mb.onEnableSent || !mb.awoken || !mb.isActiveAndEnabled) return;
-            mb.onEnableSent = true;
-            CallByName(mb, "OnEnable");
-        }
-        static void Disable(MonoBehaviour mb)
-        {
-            if (!mb.onEnableSent) return;
-            mb.onEnableSent = false;
-            CallByName(mb, "OnDisable");
-        }
-        internal static void RefreshEnabled(MonoBehaviour mb)
-        {
-            if (mb.destroyed || mb.go == null || mb.go.isAsset || !mb.awoken || !mb.go.activeInHierarchy) return;
-            if (mb.enabled) Enable(mb); else Disable(mb);
-        }
-        // After SetActive / SetParent: Awake + OnEnable for what became active, OnDisable for what became inactive.
+        // After SetActive / SetParent: Awake for what became active; what became inactive stops its coroutines.
         internal static void RefreshActive(GameObject go)
         {
             if (go.isAsset || go.destroyed) return;
@@ -121,13 +103,8 @@ namespace UnityEngine
                     {
                         if (!go.activeInHierarchy) break;
                         Awake(mb);
-                        Enable(mb);
                     }
-                    else
-                    {
-                        Disable(mb);
-                        StopCoroutines(mb, co => true);
-                    }
+                    else StopCoroutines(mb);
                 }
             }
             foreach (Transform child in go.transform.children.ToArray()) RefreshActive(child.go);
@@ -165,9 +142,8 @@ namespace UnityEngine
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
-                Disable(mb);
                 if (mb.awoken) CallByName(mb, "OnDestroy");
-                StopCoroutines(mb, co => true);
+                StopCoroutines(mb);
                 invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
                 behaviours.Remove(mb);
             }
@@ -177,7 +153,7 @@ namespace UnityEngine
         // ---- Instantiate: copy the hierarchy, its components and their fields, remapping inner references ----
         static readonly HashSet<Type> coreTypes = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(GameObject) };
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3 position, Quaternion rotation, bool hasPosition)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -199,12 +175,10 @@ namespace UnityEngine
                 }
             foreach (var pair in componentPairs) CopyFields(pair.Key, pair.Value, map);
 
-            Transform rt = root.transform;
-            if (parent != null) { rt.parentT = parent; parent.children.Add(rt); }
-            if (hasPosition) { rt.position = position; rt.rotation = rotation; }
-            else if (parent == null || worldSpace) { rt.position = source.transform.position; rt.rotation = source.transform.rotation; }
+            root.transform.position = position;
+            root.transform.rotation = rotation;
 
-            RefreshActive(root);   // Awake and OnEnable for the copy, at once
+            RefreshActive(root);   // Awake for the copy, at once
             return map[original];
         }
         static GameObject CopyObjects(GameObject source, Dictionary<Object, Object> map, List<KeyValuePair<GameObject, GameObject>> pairs)
@@ -300,7 +274,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
             if (owner.destroyed || !owner.gameObject.activeInHierarchy)
@@ -308,44 +282,23 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, root = routine, methodName = methodName };
-            co.stack.Push(routine);
+            Coroutine co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Step(co);   // runs at once up to its first yield, as in Unity
             return co;
         }
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Coroutine co in coroutines) if (ReferenceEquals(co.owner, owner) && which(co)) co.done = true;
+            foreach (Coroutine co in coroutines) if (ReferenceEquals(co.owner, owner)) co.done = true;
         }
         static void Step(Coroutine co)
         {
             co.lastStepFrame = Time.frameCount;
-            while (!co.done)
-            {
-                if (co.stack.Count == 0) { co.done = true; return; }
-                IEnumerator top = co.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); co.done = true; return; }
-                if (!more) { co.stack.Pop(); continue; }
-                object yielded = top.Current;
-                if (yielded is IEnumerator nested) { co.stack.Push(nested); continue; }
-                co.waitingFor = yielded;
-                if (yielded is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
-                return;
-            }
-        }
-        static bool Ready(Coroutine co)
-        {
-            switch (co.waitingFor)
-            {
-                case null: return true;
-                case WaitForSeconds _: return Time.time + Epsilon >= co.resumeAt;
-                case Coroutine other: return other.done;
-                case AsyncOperation op: return op.isDone;
-                default: return true;
-            }
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); co.done = true; return; }
+            if (!more) { co.done = true; return; }
+            co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0f;
         }
         static void RunCoroutines()
         {
@@ -353,7 +306,7 @@ namespace UnityEngine
             {
                 if (co.done) continue;
                 if (co.owner.destroyed) { co.done = true; continue; }
-                if (co.lastStepFrame == Time.frameCount || !Ready(co)) continue;
+                if (co.lastStepFrame == Time.frameCount || Time.time + Epsilon < co.resumeAt) continue;
                 Step(co);
             }
             coroutines.RemoveAll(co => co.done);
@@ -399,9 +352,7 @@ namespace UnityEngine
 
         internal static void Frame(float deltaTime)
         {
-            if (deltaTime < 0f) deltaTime = 0f;
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -411,7 +362,7 @@ namespace UnityEngine
 
             float frameDelta = Time.deltaTime;
             fixedAccumulator += frameDelta;
-            while (Time.fixedDeltaTime > 0f && fixedAccumulator + 1e-6f >= Time.fixedDeltaTime)
+            while (fixedAccumulator + 1e-6f >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;   // as in Unity, deltaTime reads the fixed step inside FixedUpdate
@@ -424,7 +375,6 @@ namespace UnityEngine
             CallAll(Running(), "Update");
             RunCoroutines();
             RunInvokes();
-            CallAll(Running(), "LateUpdate");
             try { EndOfFrame(); }
             finally { Input.EndFrame(); }
         }
@@ -467,7 +417,6 @@ namespace UnityEngine
             pendingDestroys.RemoveAll(p => p.Key.destroyed);
             activeScene = name;
             if (Host.SceneBuilder != null) Host.SceneBuilder(name);
-            UnityEngine.SceneManagement.SceneManager.RaiseSceneLoaded(name);
         }
 
         internal static GameObject NewPrefab(string name, GameObject parent)

@@ -10,11 +10,10 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isAsset;      // a prefab asset (Host.Prefab): no life cycle, not part of the scene
         internal bool keptOnLoad;   // DontDestroyOnLoad
-        internal bool lifeActive;   // the active state the life cycle last saw (OnEnable/OnDisable sent)
+        internal bool lifeActive;   // the active state the life cycle last saw
         internal bool active = true;
         Transform ownTransform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
@@ -29,14 +28,11 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform { get { return ownTransform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
             get { return active && (ownTransform.parentT == null || ownTransform.parentT.go.activeInHierarchy); }
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -75,8 +71,7 @@ namespace UnityEngine
         }
 
         // Components
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType, true); }
+        public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T), true); }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)
@@ -86,46 +81,42 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return Convert<T>(GetComponents(typeof(T))); }
-        public Component[] GetComponents(Type type)
+        Component[] GetComponents(Type type)
         {
             List<Component> found = new List<Component>();
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
             return found.ToArray();
         }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            Component[] found = GetComponentsInChildren(type, includeInactive);
-            return found.Length > 0 ? found[0] : null;
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Convert<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        // Active objects only: this one and those below it.
+        public T GetComponentInChildren<T>()
         {
             List<Component> found = new List<Component>();
-            CollectInChildren(this, type, includeInactive, found);
-            return found.ToArray();
+            CollectInChildren(this, typeof(T), found);
+            return (T)(object)(found.Count > 0 ? found[0] : null);
         }
-        static void CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> found)
+        public T[] GetComponentsInChildren<T>()
         {
-            if (go.destroyed || (!includeInactive && !go.activeInHierarchy)) return;
-            found.AddRange(go.GetComponents(type));
-            foreach (Transform child in go.transform.children.ToArray()) CollectInChildren(child.go, type, includeInactive, found);
+            List<Component> found = new List<Component>();
+            CollectInChildren(this, typeof(T), found);
+            return Convert<T>(found.ToArray());
         }
-        public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
-        public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
+        static void CollectInChildren(GameObject go, Type type, List<Component> found)
+        {
+            if (go.destroyed || !go.activeInHierarchy) return;
+            found.AddRange(go.GetComponents(type));
+            foreach (Transform child in go.transform.children.ToArray()) CollectInChildren(child.go, type, found);
+        }
+        // Active objects only: this one, then its parents.
+        public T GetComponentInParent<T>()
         {
             for (Transform t = ownTransform; t != null; t = t.parentT)
             {
-                if (!includeInactive && !t.go.activeInHierarchy) continue;
-                Component c = t.go.GetComponent(type);
-                if (c != null) return c;
+                if (!t.go.activeInHierarchy) continue;
+                Component c = t.go.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
             }
-            return null;
+            return (T)(object)null;
         }
         static T[] Convert<T>(Component[] found)
         {
@@ -134,27 +125,18 @@ namespace UnityEngine
             return result;
         }
 
-        // SendMessage: the method of that name on every MonoBehaviour of this object, whatever its access modifier.
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        // SendMessage: the method of that name on every MonoBehaviour of this object, whatever its access modifier
+        // (Physics2D's trigger messages: DontRequireReceiver).
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
-            if (!destroyed && activeInHierarchy)
+            if (destroyed || !activeInHierarchy) return;
+            foreach (Component c in components.ToArray())
             {
-                foreach (Component c in components.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || mb.destroyed) continue;
-                    MethodInfo m = Engine.FindMethod(mb.GetType(), methodName, 1) ?? Engine.FindMethod(mb.GetType(), methodName, 0);
-                    if (m == null) continue;
-                    received = true;
-                    Engine.Call(mb, m, m.GetParameters().Length == 1 ? new object[] { value } : null);
-                }
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.destroyed) continue;
+                MethodInfo m = Engine.FindMethod(mb.GetType(), methodName, 1) ?? Engine.FindMethod(mb.GetType(), methodName, 0);
+                if (m != null) Engine.Call(mb, m, m.GetParameters().Length == 1 ? new object[] { value } : null);
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }
 }

@@ -11,11 +11,9 @@ namespace UnityEngine
         // Called with the scene name when a scene loads (after the old scene's objects are gone).
         public static Action<string> SceneBuilder;
 
-        // One frame: pending Start, FixedUpdate steps (0.02 s accumulator) + Physics2D.Simulate, Update, coroutines,
-        // Invoke, LateUpdate; then end of frame: Destroy takes effect, a requested scene load happens, key edges clear.
-        public static void Frame(float deltaTime = FrameLength) { Engine.Frame(deltaTime); }
-
-        // Frames of FrameLength until seconds have passed (at least one).
+        // Frames of FrameLength until seconds have passed (at least one). A frame: pending Start, FixedUpdate steps
+        // (0.02 s accumulator) + Physics2D.Simulate, Update, coroutines, Invoke; then end of frame: Destroy takes
+        // effect, a requested scene load happens, key edges clear.
         public static void Run(float seconds)
         {
             int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameLength - 1e-3));

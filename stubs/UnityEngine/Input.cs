@@ -10,11 +10,9 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> current = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> lastFrame = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key) { return current.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get { return Host.MouseWorld; } }
@@ -30,8 +28,6 @@ namespace UnityEngine
             current.UnionWith(presses);
             down.Clear();
             foreach (KeyCode k in current) if (!lastFrame.Contains(k) || presses.Contains(k)) down.Add(k);
-            up.Clear();
-            foreach (KeyCode k in lastFrame) if (!current.Contains(k)) up.Add(k);
             lastFrame.Clear();
             lastFrame.UnionWith(current);
             presses.Clear();
@@ -40,12 +36,11 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
-            up.Clear();
             current.IntersectWith(held);
         }
         internal static void Reset()
         {
-            held.Clear(); presses.Clear(); current.Clear(); lastFrame.Clear(); down.Clear(); up.Clear();
+            held.Clear(); presses.Clear(); current.Clear(); lastFrame.Clear(); down.Clear();
         }
     }
 }

@@ -7,13 +7,7 @@ namespace UnityEngine
 {
     public static class Physics2D
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
-
         public static Vector2 gravity = new Vector2(0F, -9.81F);
-        public static bool queriesHitTriggers = true;
-        public static bool queriesStartInColliders = true;
 
         static List<Pair> s_Overlaps = new List<Pair>();
 
@@ -22,10 +16,8 @@ namespace UnityEngine
             Host.WorldReset += () => s_Overlaps.Clear();
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
-
-        // The nearest hit along the ray within distance, among the live colliders of the mask's layers; a miss when none.
+        // The nearest hit along the ray within distance, among the live colliders of the mask's layers (triggers too,
+        // and a collider the ray starts in, at the origin); a miss when none.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             RaycastHit2D best = new RaycastHit2D();
@@ -35,60 +27,28 @@ namespace UnityEngine
             float bestT = float.PositiveInfinity;
             foreach (Collider2D c in Colliders(layerMask))
             {
-                if (c.isTrigger && !queriesHitTriggers) continue;
                 Vector2 min, max;
                 if (!c.GetWorldBox(out min, out max)) continue;
                 float tNear = float.NegativeInfinity, tFar = float.PositiveInfinity;
-                Vector2 normal = Vector2.zero;
-                if (!Slab(origin.x, dir.x, min.x, max.x, ref tNear, ref tFar, ref normal, new Vector2(1F, 0F))) continue;
-                if (!Slab(origin.y, dir.y, min.y, max.y, ref tNear, ref tFar, ref normal, new Vector2(0F, 1F))) continue;
+                if (!Slab(origin.x, dir.x, min.x, max.x, ref tNear, ref tFar)) continue;
+                if (!Slab(origin.y, dir.y, min.y, max.y, ref tNear, ref tFar)) continue;
                 if (tFar < tNear || tFar < 0F) continue;
-                float t = tNear;
-                if (t < 0F)
-                {
-                    if (!queriesStartInColliders) continue;
-                    t = 0F;
-                    normal = -dir;
-                }
+                float t = tNear < 0F ? 0F : tNear;
                 if (t > distance || t >= bestT) continue;
                 bestT = t;
-                best = new RaycastHit2D(c, origin + dir * t, normal, t, float.IsInfinity(distance) ? 0F : (distance > 0F ? t / distance : 0F));
+                best = new RaycastHit2D(c, origin + dir * t);
             }
             return best;
         }
 
-        static bool Slab(float o, float d, float lo, float hi, ref float tNear, ref float tFar, ref Vector2 normal, Vector2 axis)
+        static bool Slab(float o, float d, float lo, float hi, ref float tNear, ref float tFar)
         {
             if (System.Math.Abs(d) < 1e-12F) return o >= lo && o <= hi;
             float t1 = (lo - o) / d, t2 = (hi - o) / d;
             float near = System.Math.Min(t1, t2), far = System.Math.Max(t1, t2);
-            if (near > tNear) { tNear = near; normal = d > 0F ? -axis : axis; }
+            if (near > tNear) tNear = near;
             if (far < tFar) tFar = far;
             return true;
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask)
-        {
-            foreach (Collider2D c in Colliders(layerMask))
-                if ((!c.isTrigger || queriesHitTriggers) && c.OverlapPoint(point)) return c;
-            return null;
-        }
-
-        public static Collider2D OverlapCircle(Vector2 point, float radius) { return OverlapCircle(point, radius, DefaultRaycastLayers); }
-
-        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
-        {
-            foreach (Collider2D c in Colliders(layerMask))
-            {
-                if (c.isTrigger && !queriesHitTriggers) continue;
-                Vector2 min, max;
-                if (!c.GetWorldBox(out min, out max)) continue;
-                Vector2 nearest = new Vector2(Mathf.Clamp(point.x, min.x, max.x), Mathf.Clamp(point.y, min.y, max.y));
-                if ((nearest - point).sqrMagnitude <= radius * radius) return c;
-            }
-            return null;
         }
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
@@ -97,12 +57,12 @@ namespace UnityEngine
                 if (c.IsLive && ((1 << c.gameObject.layer) & layerMask) != 0) yield return c;
         }
 
-        // One physics step: moves every simulated body of an active object, then sends OnTriggerEnter2D / OnTriggerStay2D /
-        // OnTriggerExit2D for pairs of live colliders that overlap (one a trigger, one with a Rigidbody2D).
+        // One physics step: moves every body of an active object, then sends OnTriggerEnter2D for pairs of live
+        // colliders that start to overlap (one a trigger, one with a Rigidbody2D).
         public static bool Simulate(float step)
         {
             foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
-                if (body != null && body.simulated && body.gameObject.activeInHierarchy) body.Step(step, gravity);
+                if (body != null && body.gameObject.activeInHierarchy) body.Step(step, gravity);
 
             List<Collider2D> colliders = new List<Collider2D>();
             List<Vector2> mins = new List<Vector2>(), maxs = new List<Vector2>();
@@ -111,9 +71,7 @@ namespace UnityEngine
             {
                 Vector2 min, max;
                 if (!c.IsLive || !c.GetWorldBox(out min, out max)) continue;
-                Rigidbody2D body = c.attachedRigidbody;
-                if (body != null && !body.simulated) continue;
-                colliders.Add(c); mins.Add(min); maxs.Add(max); bodies.Add(body);
+                colliders.Add(c); mins.Add(min); maxs.Add(max); bodies.Add(c.attachedRigidbody);
             }
 
             List<Pair> now = new List<Pair>();
@@ -129,11 +87,9 @@ namespace UnityEngine
 
             List<Pair> before = s_Overlaps;
             s_Overlaps = now;
-            HashSet<Pair> beforeSet = new HashSet<Pair>(before), nowSet = new HashSet<Pair>(now);
+            HashSet<Pair> beforeSet = new HashSet<Pair>(before);
             foreach (Pair p in now)
-                Send(p, beforeSet.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
-            foreach (Pair p in before)
-                if (!nowSet.Contains(p)) Send(p, "OnTriggerExit2D");
+                if (!beforeSet.Contains(p)) Send(p, "OnTriggerEnter2D");
             return true;
         }
 

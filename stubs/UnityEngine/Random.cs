@@ -1,13 +1,11 @@
-// Stand-in for Unity's Random (UnityEngine): plain, in-process; not Unity's code. One System.Random, seedable by InitState.
+// Stand-in for Unity's Random (UnityEngine): plain, in-process; not Unity's code. One System.Random.
 using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        static readonly System.Random generator = new System.Random();
 
         // A float in [0, 1], both ends included, as Unity's.
         public static float value { get { return generator.Next(0, 16777217) / 16777216F; } }
@@ -24,9 +22,6 @@ namespace UnityEngine
         }
 
         [Obsolete("Use Random.Range instead")]
-        public static float RandomRange(float min, float max) { return Range(min, max); }
-
-        [Obsolete("Use Random.Range instead")]
         public static int RandomRange(int min, int max) { return Range(min, max); }
 
         public static Vector3 insideUnitSphere
@@ -37,31 +32,6 @@ namespace UnityEngine
                 {
                     Vector3 v = new Vector3(Range(-1F, 1F), Range(-1F, 1F), Range(-1F, 1F));
                     if (v.sqrMagnitude <= 1F) return v;
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1F, 1F), Range(-1F, 1F));
-                    if (v.sqrMagnitude <= 1F) return v;
-                }
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = insideUnitSphere;
-                    float m = v.magnitude;
-                    if (m > 0.0001F) return v / m;
                 }
             }
         }

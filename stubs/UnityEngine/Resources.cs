@@ -1,5 +1,4 @@
 // Stand-in for Unity's Resources (UnityEngine): plain, in-process; not Unity's code.
-using System;
 
 namespace UnityEngine
 {
@@ -11,13 +10,5 @@ namespace UnityEngine
             GameObject go;
             return path != null && Engine.prefabs.TryGetValue(path, out go) && !go.destroyed ? go : null;
         }
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            GameObject go = (GameObject)Load(path);
-            if (go == null) return null;
-            if (systemTypeInstance.IsInstanceOfType(go)) return go;
-            return typeof(Component).IsAssignableFrom(systemTypeInstance) ? go.GetComponent(systemTypeInstance) : null;
-        }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
     }
 }

@@ -1,16 +1,11 @@
 // Stand-in for Unity's SceneManager, Scene and LoadSceneMode (UnityEngine.SceneManagement): plain, in-process; not Unity's code.
-using UnityEngine.Events;
-
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene
     {
         readonly string sceneName;
         internal Scene(string name) { sceneName = name; }
         public string name { get { return sceneName ?? ""; } }
-        public bool isLoaded { get { return true; } }
     }
 
     public static class SceneManager
@@ -28,9 +23,5 @@ namespace UnityEngine.SceneManagement
         }
 
         public static Scene GetActiveScene() { return new Scene(Engine.activeScene); }
-
-        // Raised after the host's builder has made the new scene (Single mode only here).
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        internal static void RaiseSceneLoaded(string name) { if (sceneLoaded != null) sceneLoaded(new Scene(name), LoadSceneMode.Single); }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's SendMessageOptions (UnityEngine): plain, in-process; not Unity's code.
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum SendMessageOptions { DontRequireReceiver = 1 }
 }

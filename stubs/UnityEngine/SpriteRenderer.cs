@@ -4,17 +4,12 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         Sprite m_Sprite;
-        Color m_Color = Color.white;
-        bool m_FlipX;
-        bool m_FlipY;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
-        public bool flipX { get { return m_FlipX; } set { m_FlipX = value; } }
-        public bool flipY { get { return m_FlipY; } set { m_FlipY = value; } }
+        public Color color { get; set; } = Color.white;
 
         // The sprite's box placed at the object and scaled by its world scale (rotation ignored); empty without a sprite.
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {

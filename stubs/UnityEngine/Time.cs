@@ -7,16 +7,14 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float unscaledDeltaTime { get; internal set; }
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float realtimeSinceStartup { get; internal set; }   // simulated: the sum of frame lengths
         public static int frameCount { get; internal set; }
 
         internal static void Reset()
         {
-            deltaTime = time = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            deltaTime = time = realtimeSinceStartup = 0f;
             scale = 1f;
-            fixedDeltaTime = 0.02f;
             frameCount = 0;
         }
     }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's Transform (UnityEngine): plain, in-process; not Unity's code.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -15,10 +14,7 @@ namespace UnityEngine
         internal Transform() { }
 
         // Hierarchy
-        public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-        public void SetParent(Transform p) { SetParent(p, true); }
+        public Transform parent { get { return parentT; } }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, null) && parentT == null) return;
@@ -51,13 +47,12 @@ namespace UnityEngine
             }
             return t;
         }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         // Local values
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } }
 
         // World values
         public Vector3 position
@@ -81,8 +76,6 @@ namespace UnityEngine
             }
         }
         public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
-        public Vector3 up { get { return rotation * new Vector3(0f, 1f, 0f); } }
-        public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {

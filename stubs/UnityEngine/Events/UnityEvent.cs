@@ -10,17 +10,12 @@ namespace UnityEngine.Events
         internal readonly List<Delegate> m_Calls = new List<Delegate>();
 
         internal void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
-        internal void RemoveCall(Delegate call) { int i = m_Calls.IndexOf(call); if (i >= 0) m_Calls.RemoveAt(i); }
-
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
 
         public void Invoke()
         {
@@ -32,7 +27,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
 
         public void Invoke(T0 arg0)
         {

@@ -6,9 +6,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         bool m_Interactable = true;
-        Graphic m_TargetGraphic;
 
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
+        public Graphic targetGraphic { get; set; }
 
         // As Unity: making the selected object non-interactable clears EventSystem.current's selection.
         public bool interactable
@@ -28,7 +27,7 @@ namespace UnityEngine.UI
         // Makes this object EventSystem.current's selection.
         public virtual void Select()
         {
-            if (EventSystem.current == null || EventSystem.current.alreadySelecting) return;
+            if (EventSystem.current == null) return;
             EventSystem.current.SetSelectedGameObject(gameObject);
         }
     }

@@ -11,43 +11,26 @@ namespace UnityEngine.UI
 
         float m_MinValue = 0;
         float m_MaxValue = 1;
-        bool m_WholeNumbers = false;
-        protected float m_Value;
+        float m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
 
-        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value); } } }
-        public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value); } } }
+        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
+        public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
 
-        // Clamped to minValue..maxValue (rounded with wholeNumbers); a change invokes onValueChanged with the new value.
+        // Clamped to minValue..maxValue; a change invokes onValueChanged with the new value.
         public virtual float value
         {
-            get { return wholeNumbers ? Mathf.Round(m_Value) : m_Value; }
-            set { Set(value); }
-        }
-
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(minValue, maxValue) ? 0 : Mathf.InverseLerp(minValue, maxValue, value); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
+            get { return m_Value; }
+            set { Set(value, true); }
         }
 
         public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
-        float ClampValue(float input)
+        void Set(float input, bool sendCallback)
         {
             float newValue = Mathf.Clamp(input, minValue, maxValue);
-            if (wholeNumbers) newValue = Mathf.Round(newValue);
-            return newValue;
-        }
-
-        void Set(float input) { Set(input, true); }
-
-        protected virtual void Set(float input, bool sendCallback)
-        {
-            float newValue = ClampValue(input);
             if (m_Value == newValue) return;
             m_Value = newValue;
             if (sendCallback) m_OnValueChanged.Invoke(newValue);
