@@ -39,20 +39,6 @@ public class AudioManager : MonoBehaviour
         {
             Instance = this;
         }
-
-        // Sources not wired in the scene are added here, so every one exists.
-        if (musicSource == null)
-        {
-            musicSource = gameObject.AddComponent<AudioSource>();
-        }
-        if (soundSource == null)
-        {
-            soundSource = gameObject.AddComponent<AudioSource>();
-        }
-        if (ambientSource == null)
-        {
-            ambientSource = gameObject.AddComponent<AudioSource>();
-        }
     }
 
     /// <summary>

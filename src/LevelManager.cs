@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Level-wide messages. The level-completed message is textLevelCompleted, hidden until shown;
-/// with no such Text wired, a speech bubble here says it.
+/// Level-wide messages. The level-completed message is textLevelCompleted, hidden until shown.
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
@@ -24,14 +23,7 @@ public class LevelManager : MonoBehaviour
 
     public void ShowMessageLevelCompleted()
     {
-        if (textLevelCompleted != null)
-        {
-            textLevelCompleted.text = messageLevelCompleted;
-            textLevelCompleted.gameObject.SetActive(true);
-        }
-        else
-        {
-            SpeechBubbleManager.Instance.ShowSpeechBubbleNotFollowPLayer(messageLevelCompleted, transform.position, false);
-        }
+        textLevelCompleted.text = messageLevelCompleted;
+        textLevelCompleted.gameObject.SetActive(true);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A weapon lying on the ground, with the ammo it holds. The local player who touches it takes it
-/// into the weapon in hand, and it is gone.
+/// into the weapon in hand, and it is gone; with two weapons held, the one in hand drops first.
 /// </summary>
 public class PickupWeapon : MonoBehaviour
 {
@@ -60,10 +60,12 @@ public class PickupWeapon : MonoBehaviour
         PlayerWeaponThirdPersonShooter weaponThirdPersonShooter = player.GetComponentInChildren<PlayerWeaponThirdPersonShooter>();
         if (weaponTopDown != null)
         {
+            weaponTopDown.ReleaseWeapon(player.position, 0f);
             weaponTopDown.PickupWeapon(weaponType, currentAmmoAmount, 1, 1);
         }
         else if (weaponThirdPersonShooter != null)
         {
+            weaponThirdPersonShooter.ReleaseWeapon(player.position, 0f);
             weaponThirdPersonShooter.PickupWeapon(weaponType, currentAmmoAmount, 1, 1);
         }
         else

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Third-person shooter player. The local player aims its PlayerWeaponThirdPersonShooter at the
 /// mouse and works it: the left mouse button fires (held for automatic weapons, once a click
-/// otherwise), Q switches weapon, G drops one.
+/// otherwise), Q switches weapon.
 /// </summary>
 public class PlayerControllerThirdPersonShooter : PlayerController
 {
@@ -38,10 +38,6 @@ public class PlayerControllerThirdPersonShooter : PlayerController
         if (Input.GetKeyDown(KeyCode.Q))
         {
             playerWeapon.ChangeWeapon();
-        }
-        if (Input.GetKeyDown(KeyCode.G))
-        {
-            playerWeapon.ReleaseWeapon(transform.position, angleToShoot);
         }
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Top-down player. The local player aims its PlayerWeaponTopDown at the mouse and works it: the
 /// left mouse button fires (held for automatic weapons, once a click otherwise), Q switches
-/// weapon, G drops one.
+/// weapon.
 /// </summary>
 public class PlayerControllerTopDown : PlayerController
 {
@@ -40,10 +40,6 @@ public class PlayerControllerTopDown : PlayerController
         if (Input.GetKeyDown(KeyCode.Q))
         {
             playerWeapon.ChangeWeapon();
-        }
-        if (Input.GetKeyDown(KeyCode.G))
-        {
-            playerWeapon.ReleaseWeapon(transform.position, angleToShoot);
         }
     }
 }

@@ -15,4 +15,14 @@ public class MainMenuTests : HostTest
         Assert.Contains("scene: MSSceneSettings", o);
         Assert.Contains("btnClick", o);
     }
+
+    [Fact]
+    public void ReturnOrPadAClicksTheFocusedButtonOnly()
+    {
+        string o = Do("load MSSceneMainMenu", "run 0.2", "press JoystickButton0", "run 0.1", "show");
+        Assert.Contains("scene: MSSceneCharacterSelect", o);
+        Assert.Contains("btnClick", o);
+        o = Do("load MSSceneMainMenu", "run 0.2", "press S", "run 0.2", "hover BtnSettings", "press Return", "run 0.1", "show");
+        Assert.Contains("scene: MSSceneSettings", o);
+    }
 }

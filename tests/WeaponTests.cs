@@ -57,33 +57,68 @@ public class WeaponTests : HostTest
     }
 
     [Theory, InlineData("MS"), InlineData("TP")]
-    public void TwoSlotsSwitchKeepingAmmoAndDropOnlyWithTwo(string cart)
+    public void TouchingAThirdWeaponDropsTheOneInHandAndQSwitchesKeepingAmmo(string cart)
     {
         Enter(cart, "MSPickupWeaponRevolver", 100);
-        Do("press G", "run 0.1");
-        Assert.DoesNotContain(Host.SceneObjects, g => g.name == "MSPickupWeaponRevolver(Clone)");
-
-        Assert.Contains("SHOT GUN", Pick("MSPickupWeaponShotGun", 50));
-        Assert.Equal(1, (int)weapon.currentWeaponIndex);
+        // The lying revolver made a shotgun: with one held, touching it adds a slot and drops nothing.
+        Do("set MSPickupWeaponRevolver PickupWeapon.weaponType MSPickupWeaponShotGun",
+            "set MSPickupWeaponRevolver PickupWeapon.currentAmmoAmount 50", "set " + P + " Transform.position -4,-4,0", "run 0.1");
+        Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 7, ammoAmount 50}]", Slots);
         Fire("6", "0");
+        Do("press G", "run 0.1");
+        Assert.DoesNotContain(Host.SceneObjects, g => g.GetComponent<PickupWeapon>() != null);
+
+        PhotonNetwork.InstantiateSceneObject("HSPickupWeaponLaserOne", new Vector3(4f, -4f, 0f), Quaternion.identity, 0, null)
+            .GetComponent<PickupWeapon>().currentAmmoAmount = 30;
+        Do("set " + P + " Transform.position 4,-4,0", "run 0.1");
+        Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 21, ammoAmount 30}]", Slots);
+        PickupWeapon dropped = HostProgram.Find("MSPickupWeaponShotGun(Clone)").GetComponent<PickupWeapon>();
+        Assert.Equal(43, dropped.currentAmmoAmount);
+        Assert.InRange(dropped.transform.position.x, 3.5f, 4.5f);
         Do("press Q", "run 0.1");
         Assert.Equal(WeaponType.MSPickupWeaponRevolver, (WeaponType)weapon.weaponType);
         Assert.Equal(100, Ammo);
         Do("press Q", "run 0.1");
-        Assert.Equal(43, Ammo);
+        Assert.Equal(30, Ammo);
 
-        Pick("HSPickupWeaponLaserOne", 30);
+        // Back onto the dropped shotgun within its delay: nothing; after it, the touch swaps again.
+        Do("set " + P + " Transform.position 0,0,0", "run 0.1", "set " + P + " Transform.position 4,-4,0", "run 0.1");
         Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 21, ammoAmount 30}]", Slots);
-        Do("press G", "run 0.1");
-        PickupWeapon dropped = HostProgram.Find("HSPickupWeaponLaserOne(Clone)").GetComponent<PickupWeapon>();
-        Assert.Equal(WeaponType.HSPickupWeaponLaserOne, dropped.weaponType);
-        Assert.Equal(30, dropped.currentAmmoAmount);
+        Do("set " + P + " Transform.position 0,0,0", "run 1", "set " + P + " Transform.position 4,-4,0", "run 0.1");
+        Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 7, ammoAmount 43}]", Slots);
+        Assert.Equal(30, HostProgram.Find("HSPickupWeaponLaserOne(Clone)").GetComponent<PickupWeapon>().currentAmmoAmount);
+    }
+
+    [Theory, InlineData("MS"), InlineData("TP")]
+    public void BulletsHitEnemyAndObstacleAndGoBackToThePool(string cart)
+    {
+        Enter(cart, "MSPickupWeaponRevolver", 100);
+        EnemyMainTD enemy = HostProgram.Find("Enemy").GetComponent<EnemyMainTD>();
+        // Of each fan (spread ±5°) the middle bullet meets the enemy and is despawned; the other two fly on.
+        Do("set PickupItemManager PickupItemManager.betterAccuracy true");
+        for (int shot = 1; shot <= 4; shot++)
+        {
+            Fire("6", "0");
+            Do("run 0.6");
+            Assert.Equal(10 - 2 * shot, enemy.health);
+            Assert.Equal(2 * shot, Spawned("MSBulletRevolverLevelOne").Length);
+        }
+        Fire("6", "0");
+        Do("run 0.6");
+        Assert.True(enemy == null);
+        Assert.Equal(1, PlayerStatistics.Instance.score);
+
+        Obstacle obstacle = HostProgram.Find("Obstacle").GetComponent<Obstacle>();
+        Fire("0", "6");
+        Do("run 0.6");
+        Assert.Equal(8, obstacle.health);
     }
 
     [Theory, InlineData("MS"), InlineData("TP")]
     public void ShotgunSendsSevenPelletsOverTimeForSeven(string cart)
     {
         Enter(cart, "MSPickupWeaponShotGun", 50);
+        Do("destroy Enemy");   // the pellets fly on
         Fire("6", "0");
         Assert.Equal(43, Ammo);
         Assert.InRange(Spawned("MSBulletShotGun").Length, 1, 6);
@@ -139,6 +174,7 @@ public class WeaponTests : HostTest
     public void NoAmmoAndLowAmmoWarnings(string cart)
     {
         Enter(cart, "MSPickupWeaponRevolver", 2);
+        Do("destroy Enemy");   // the bullets fly on
         string o = Fire("6", "0");
         Assert.Equal(0, Ammo);
         Assert.Contains("SpeechBubble(Clone): NO AMMO", o);

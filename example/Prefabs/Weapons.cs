@@ -1,4 +1,4 @@
-// The host's weapon prefabs, spawned by name: bullets, the two laser beams, the shot impact and a lying pickup for every WeaponType (blank art).
+// The host's weapon prefabs, spawned by name: bullets (trigger boxes), the two laser beams, the shot impact and a lying pickup for every WeaponType (blank art).
 using System;
 using UnityEngine;
 
@@ -14,7 +14,9 @@ public static partial class Prefabs
         foreach (string name in Bullets)
         {
             GameObject bullet = Host.Prefab(name);
+            bullet.layer = 8;   // as the player's: the lasers pass over it
             bullet.AddComponent<SpriteRenderer>();
+            bullet.AddComponent<BoxCollider2D>().isTrigger = true;
             bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
             bullet.AddComponent<Bullet>();
             if (name == "MSBulletGranadeLauncher") bullet.AddComponent<BulletGranadeLauncher>();

@@ -1,5 +1,5 @@
 // The online multiplayer character select (<C>SceneCharacterSelectOnlineMultiplayer) as its scene file holds it:
-// the local screen's four slots, grids, previews, tooltips and colours, and the please-wait screen.
+// the local screen's four slots, grids, previews, tooltips and colours, the please-wait screen and back.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,5 +41,6 @@ public static partial class Scenes
             e[0].down = e[2]; e[2].up = e[0]; e[1].down = e[3]; e[3].up = e[1];
             slot.focusedBtn = e[0];
         }
+        Build.Button("BtnBack", select.gameObject, select.BtnBack);
     }
 }

@@ -15,6 +15,7 @@ namespace UnityEngine
         Q = 113,
         S = 115,
         W = 119,
+        KeypadEnter = 271,
         UpArrow = 273,
         DownArrow = 274,
         RightArrow = 275,

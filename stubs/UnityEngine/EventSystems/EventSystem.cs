@@ -1,6 +1,7 @@
-// Stand-in for Unity's EventSystem (UnityEngine.EventSystems): plain, in-process; not Unity's code. It keeps the selection;
-// no input module: the host clicks and the scripts move the focus themselves.
+// Stand-in for Unity's EventSystem (UnityEngine.EventSystems): plain, in-process; not Unity's code. It keeps the selection
+// and, of an input module, only Submit: the host clicks and the scripts move the focus themselves.
 using System.Collections.Generic;
+using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
@@ -31,6 +32,15 @@ namespace UnityEngine.EventSystems
         void Awake()
         {
             m_EventSystems.Add(this);
+        }
+
+        // Submit (Return, the keypad's Enter, joystick button 0) clicks the selected Button, if it is active and interactable.
+        void Update()
+        {
+            if (m_CurrentSelected == null || this != current) return;
+            if (!Input.GetKeyDown(KeyCode.Return) && !Input.GetKeyDown(KeyCode.KeypadEnter) && !Input.GetKeyDown(KeyCode.JoystickButton0)) return;
+            Button button = m_CurrentSelected.GetComponent<Button>();
+            if (button != null) button.OnPointerClick(new PointerEventData(this));
         }
 
         void OnDestroy()
