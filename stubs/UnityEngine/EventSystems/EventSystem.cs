@@ -37,7 +37,7 @@ namespace UnityEngine.EventSystems
         // Submit (Return, the keypad's Enter, joystick button 0) clicks the selected Button, if it is active and interactable.
         void Update()
         {
-            if (m_CurrentSelected == null || this != current) return;
+            if (m_CurrentSelected == null) return;
             if (!Input.GetKeyDown(KeyCode.Return) && !Input.GetKeyDown(KeyCode.KeypadEnter) && !Input.GetKeyDown(KeyCode.JoystickButton0)) return;
             Button button = m_CurrentSelected.GetComponent<Button>();
             if (button != null) button.OnPointerClick(new PointerEventData(this));
