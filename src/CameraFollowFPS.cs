@@ -47,8 +47,8 @@ public class CameraFollowFPS : CameraFollowMain
             else
             {
                 newPositionThree.x = Mathf.SmoothDamp(transform.position.x, playerController.transform.position.x, ref velocity.x, smooth);
-                newPositionThree.y = Mathf.SmoothDamp(transform.position.y, playerController.transform.position.y, ref velocity.y, smooth);
-                newPositionThree.z = Mathf.SmoothDamp(transform.position.z, playerController.transform.position.z, ref velocity.x, smooth);
+                newPositionThree.y = Mathf.SmoothDamp(transform.position.y - 0.4f, playerController.transform.position.y, ref velocity.y, smooth);
+                newPositionThree.z = Mathf.SmoothDamp(transform.position.z, playerController.transform.position.z, ref velocity.z, smooth);
             }
 
             Vector3 positionTo = new Vector3(newPositionThree.x, newPositionThree.y + 0.4f, newPositionThree.z);

@@ -26,7 +26,7 @@ public abstract class CameraFollowMain : MonoBehaviour
 	public float clampMaxPosY = 32;
 
     [HideInInspector]
-    public Vector2 velocity;
+    public Vector3 velocity;
     [HideInInspector]
     public float shakeAmount = 0.1f;
     public float smooth = 0.3f;
@@ -76,10 +76,11 @@ public abstract class CameraFollowMain : MonoBehaviour
         // missing or inactive object, so TerrainPlane must exist and be active here.
         if (SettingsManager.Instance.LightEffectStyle == 0)
         {
-            liquidCamera.gameObject.SetActive(false);
+            if (liquidCamera != null)
+                liquidCamera.gameObject.SetActive(false);
             GameObject.Find("TerrainPlane").SetActive(false);
         }
-        else
+        else if (liquidCamera != null)
         {
             liquidCamera.orthographicSize = 20f;
         }

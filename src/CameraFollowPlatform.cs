@@ -43,12 +43,12 @@ public class CameraFollowPlatform : CameraFollowMain
 			newPosition.y = Mathf.SmoothDamp(transform.position.y, playerController.transform.position.y + 0.8f, ref velocity.y, smooth);
 
 			Vector3 positionTo = new Vector3(newPosition.x, newPosition.y, this.transform.position.z);
-			// Slerp reaches positionTo once Time.time passes 1. The clamp that follows assigns a
-			// Vector2, which sets z to 0. Only the shake branch puts z back at -10.
+			// Slerp reaches positionTo once Time.time passes 1. The clamp that follows keeps z; the
+			// shake branch puts z at -10.
 			this.transform.position = Vector3.Slerp(this.transform.position, positionTo, Time.time);
 
 			//Clamp
-			transform.position = new Vector2(Mathf.Clamp(transform.position.x, clampMinPosX, clampMaxPosX), Mathf.Clamp(transform.position.y, clampMinPosY, clampMaxPosY));
+			transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampMinPosX, clampMaxPosX), Mathf.Clamp(transform.position.y, clampMinPosY, clampMaxPosY), transform.position.z);
 
 			//Original camera position
 			Vector3 originalPosition = Camera.main.transform.position;

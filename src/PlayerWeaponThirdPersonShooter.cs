@@ -531,12 +531,16 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 	}
 	
 	/// <summary>
-	/// Runs on every client. It overwrites whatever slot currentWeaponIndex points at, so each
-	/// client's index must already agree with the sender's.
+	/// Runs on every client. It overwrites whatever slot currentWeaponIndex points at; other
+	/// clients first add the slot that the sender added.
 	/// </summary>
 	[PunRPC]
 	public void PickupWeapon (int weaponType, int ammoAmount, int playSound, int showSpeechBubble)
 	{
+		if (!photonView.isMine && listWeapons.Count < 2) {
+			currentWeaponIndex = listWeapons.Count;
+			listWeapons.Add (new Weapon (weaponType, ammoAmount));
+		}
 		//Look for first Weapon Type, dont change current weapon
 		Weapon weapon = listWeapons [currentWeaponIndex];
 		// Copy, modify and store back, for the same struct-copy reason as the CurrentAmmo setter.
@@ -1195,9 +1199,8 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 					InstantiateBullet ((int)weaponType, "HSBulletRifle",
 					angleToShoot + Random.Range (-inacuracy, inacuracy), weaponHead.transform.position.x, weaponHead.transform.position.y);
 				} else {
-					// The networked rifle shot is sent without spread.
 					photonView.RPC ("InstantiateBullet", PhotonTargets.All, (int)weaponType, "HSBulletRifle",
-									angleToShoot, weaponHead.transform.position.x, weaponHead.transform.position.y);
+									angleToShoot + Random.Range (-inacuracy, inacuracy), weaponHead.transform.position.x, weaponHead.transform.position.y);
 				}
 				
 				CameraFollowMain.Instance.ShakeCameraBullet (CameraFollowMain.ShakeAmountType.ShakeAmountBulletRevolver);

@@ -336,9 +336,8 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
             {
                 if (photonView.isMine)
                 {
-                    // The list additions above happen only on the caller. Other clients rely on
-                    // the buffered RPC, which writes into their own current slot. Their lists only
-                    // match if their indices match.
+                    // The list additions above happen only on the caller. Other clients make
+                    // them in the buffered RPC's receiver.
                     photonView.RPC("PickupWeapon", PhotonTargets.AllBufferedViaServer, (int)weaponType, ammoAmount, playSound, showSpeechBubble);
                 }
             }
@@ -661,10 +660,15 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
 
     /// <summary>
     /// Receiver of the PickupWeapon RPC. It overwrites the entry at this client's
-    /// currentWeaponIndex; with an empty list that indexer throws.
+    /// currentWeaponIndex; other clients first add the slot that the owner added.
     /// </summary>
     [PunRPC]
     public void PickupWeapon(int weaponType, int ammoAmount, int playSound, int showSpeechBubble){
+        if (!photonView.isMine && listWeapons.Count < 2)
+        {
+            currentWeaponIndex = listWeapons.Count;
+            listWeapons.Add(new Weapon(weaponType, ammoAmount));
+        }
         Weapon tempWeapon = listWeapons[currentWeaponIndex];
         tempWeapon.weaponType = weaponType;
         tempWeapon.ammoAmount = ammoAmount;
@@ -1347,7 +1351,7 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
                         }
                         else
                         {
-                            photonView.RPC("InstantiateBullet", PhotonTargets.All, (int)weaponType, "HSBulletRifle", angleToShoot, weaponHead.position.x, weaponHead.position.y);
+                            photonView.RPC("InstantiateBullet", PhotonTargets.All, (int)weaponType, "HSBulletRifle", angleToShoot + Random.Range(-inacuracy, inacuracy), weaponHead.position.x, weaponHead.position.y);
                         }
 
                         CameraFollowMain.Instance.ShakeCameraBullet(CameraFollowMain.ShakeAmountType.ShakeAmountBulletRevolver);

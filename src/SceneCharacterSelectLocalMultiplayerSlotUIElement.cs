@@ -30,6 +30,8 @@ public class SceneCharacterSelectLocalMultiplayerSlotUIElement : MonoBehaviour
 	public void BtnHover () 
 	{
 		// Pointer hover moves focus through the slot found in the parents.
-		GetComponentInParent<SceneCharacterSelectLocalMultiplayerSlot> ().SetFocusedBtn (this);
+		SceneCharacterSelectLocalMultiplayerSlot slot = GetComponentInParent<SceneCharacterSelectLocalMultiplayerSlot> ();
+		slot.SetDisfocusedBtn (slot.focusedBtn);
+		slot.SetFocusedBtn (this);
 	}
 }

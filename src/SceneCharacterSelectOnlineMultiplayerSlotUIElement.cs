@@ -29,6 +29,8 @@ public class SceneCharacterSelectOnlineMultiplayerSlotUIElement : MonoBehaviour
 	/// </summary>
 	public void BtnHover()
 	{
-		GetComponentInParent<SceneCharacterSelectOnlineMultiplayerSlot>().SetFocusedBtn(this);
+		SceneCharacterSelectOnlineMultiplayerSlot slot = GetComponentInParent<SceneCharacterSelectOnlineMultiplayerSlot>();
+		slot.SetDisfocusedBtn(slot.focusedBtn);
+		slot.SetFocusedBtn(this);
 	}
 }

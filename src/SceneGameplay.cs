@@ -78,10 +78,8 @@ public class SceneGameplay : MonoBehaviour
 			}
 		}
 
-		// At count 1, character 02 is also marked locked when the screen opens.
 		if (SettingsManager.Instance.DeleteData == 1)
 		{
-			PlayerLockedManager.Instance.StatusCharacterLocked02 = 1;
 			btnDeleteData.GetComponentInChildren<Text>().text = "Delete Data: " + "In 1";
 		}
 		else if (SettingsManager.Instance.DeleteData == 2)

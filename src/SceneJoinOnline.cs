@@ -69,8 +69,8 @@ public class SceneJoinOnline : MonoBehaviour
             if (connectFailed)
             {
                 textConnectionStatus.text = "Connection failed. Check setup and use Setup Wizard to fix configuration.";
-                textConnectionStatus.text = "Server: " + PhotonNetwork.ServerAddress;
-                textConnectionStatus.text = "AppId: " + PhotonNetwork.PhotonServerSettings.AppID.Substring(0, 8) + "****"; 
+                textConnectionStatus.text += " Server: " + PhotonNetwork.ServerAddress;
+                textConnectionStatus.text += " AppId: " + PhotonNetwork.PhotonServerSettings.AppID.Substring(0, 8) + "****"; 
             }
         }
         else
@@ -160,6 +160,9 @@ public class SceneJoinOnline : MonoBehaviour
                 break;
             case GameManager.GameModeCartridge.FP:
                 SceneManager.LoadScene("FPSceneMainMenu");
+                break;
+            default:
+                SceneManager.LoadScene(GameManager.Instance.gameModeCartridge.ToString() + "SceneMainMenu");
                 break;
         }
     }

@@ -152,7 +152,7 @@ public class SceneMainMenu : MonoBehaviour
                 if (filteredDirection.Up.WasPressed || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow))
                 {
                     elapsedTime = 0;
-                    if (focusedBtn.up != null)
+                    if (focusedBtn != null && focusedBtn.up != null)
                         SetFocusedBtn(focusedBtn.up);
                 }
             }
@@ -162,7 +162,7 @@ public class SceneMainMenu : MonoBehaviour
                 if (filteredDirection.Down.WasPressed || Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     elapsedTime = 0;
-                    if (focusedBtn.down != null)
+                    if (focusedBtn != null && focusedBtn.down != null)
                         SetFocusedBtn(focusedBtn.down);
                 }
             }
@@ -174,7 +174,8 @@ public class SceneMainMenu : MonoBehaviour
     /// </summary>
     public void SetFocusedBtn(SceneMainMenuUIElement focusedBtn)
     {
-        this.focusedBtn.GetComponent<Selectable>().interactable = false;
+        if (this.focusedBtn != null)
+            this.focusedBtn.GetComponent<Selectable>().interactable = false;
         EventSystem.current.SetSelectedGameObject(null);
         this.focusedBtn = focusedBtn;
         focusedBtn.GetComponent<Selectable>().Select();

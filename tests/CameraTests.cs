@@ -31,6 +31,7 @@ public class CameraTests : HostTest
         Assert.Same(Get<PlayerController>("PlayerTopDown(Clone)"), Cam.playerController);
         Near(3f, At("MainCamera").position.x);
         Near(2.8f, At("MainCamera").position.y);
+        Near(-10f, At("MainCamera").position.z, 0.1f);
         Near(6f, Get<Camera>("MainCamera").orthographicSize);
 
         Do("set SettingsManager SettingsManager.CameraShake 1000", "call MainCamera CameraFollowPlatform.ShakeCameraBullet ShakeAmountBulletRevolver", "run 0.03");
@@ -41,7 +42,7 @@ public class CameraTests : HostTest
         Assert.NotEqual(first, At("MainCamera").position);
         Do("run 0.06");
         Assert.False(Cam.shakeBullet);
-        Assert.Equal(0f, At("MainCamera").position.z);
+        Assert.Equal(-10f, At("MainCamera").position.z);
     }
 
     [Fact]
@@ -65,6 +66,12 @@ public class CameraTests : HostTest
         Do("call MainCamera CameraFollowFPS.ShakeCameraExplosion", "call MainCamera CameraFollowFPS.ShakeCameraBullet ShakeAmountBulletRevolver");
         Assert.False(Cam.shakeBullet);
         Near(0.15f, Cam.shakeAmount, 1e-5f);
+
+        // Without a crosshair it eases there instead, each axis on its own.
+        Do("set PlayerTopDown(Clone) PlayerController.playerCrosshair null", "set PlayerTopDown(Clone) Transform.position 0,0,10", "run 3");
+        Near(0f, At("MainCamera").position.x);
+        Near(0.4f, At("MainCamera").position.y);
+        Near(10f, At("MainCamera").position.z);
     }
 
     [Fact]

@@ -165,4 +165,14 @@ public class CharacterSelectTests : HostTest
         TwoPlayers(scene);
         Assert.Contains("scene: USSceneMainMenu", Do("press " + back, "run 0.1", "show"));
     }
+
+    [Theory, InlineData("USSceneCharacterSelectLocalMultiplayer"), InlineData("USSceneCharacterSelectOnlineMultiplayer")]
+    public void HoverTakesTheFocusTintWithItAndKeepsEachButtonsOwnColour(string scene)
+    {
+        TwoPlayers(scene);
+        Do("hover Slot1Character02", "hover Slot1Character02", "press RightArrow", "run 0.2");
+        Assert.Equal(Color.grey, Get<Image>("Slot1Character01").color);
+        Assert.Equal(Color.grey, Get<Image>("Slot1Character02").color);
+        Assert.Equal(Color.yellow, Get<Image>("Slot1Character03").color);
+    }
 }

@@ -193,6 +193,7 @@ public class MenuTests : HostTest
         Assert.Contains("Delete Data: In 2", Do("load MSSceneGameplay", "run 0.1", "click BtnDeleteData", "show"));
         // The count is saved: reopened at 1 it still reads In 1.
         Assert.Contains("Delete Data: In 1", Do("click BtnDeleteData", "load MSSceneGameplay", "run 0.1", "show"));
+        Assert.Equal(0, PlayerLockedManager.Instance.StatusCharacterLocked02);
         Assert.Contains("scene: MSSceneMainMenu", Do("click BtnDeleteData", "run 0.1", "show"));
         Assert.Equal(100, SettingsManager.Instance.MusicSourceVolume);
         Assert.Equal(0, PlayerLockedManager.Instance.StatusCharacterLocked05);

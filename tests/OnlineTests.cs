@@ -131,5 +131,7 @@ public class OnlineTests : HostTest
 
         o = Do("click BtnBack", "run 0.1", "show");
         Assert.Contains("scene: MSSceneMainMenu", o);
+        o = Do("set GameManager GameManager.gameModeCartridge BE", "load BESceneJoinOnline", "run 0.1", "click BtnBack", "run 0.1", "show");
+        Assert.Contains("scene: BESceneMainMenu", o);
     }
 }

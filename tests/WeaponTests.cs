@@ -90,6 +90,18 @@ public class WeaponTests : HostTest
     }
 
     [Theory, InlineData("MS"), InlineData("TP")]
+    public void AnotherPlayersCopyAddsTheSlotsThatItsPickupRpcsBring(string cart)
+    {
+        Enter(cart);
+        HostProgram.Find("Weapon").GetComponent<PhotonView>().ownerId = 2;   // the copy that another client owns
+        weapon.PickupWeapon(1, 100, 0, 0);
+        weapon.PickupWeapon(7, 50, 0, 0);
+        Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 7, ammoAmount 50}]", Slots);
+        weapon.PickupWeapon(21, 30, 0, 0);
+        Assert.Equal("[{weaponType 1, ammoAmount 100}, {weaponType 21, ammoAmount 30}]", Slots);
+    }
+
+    [Theory, InlineData("MS"), InlineData("TP")]
     public void BulletsHitEnemyAndObstacleAndGoBackToThePool(string cart)
     {
         Enter(cart, "MSPickupWeaponRevolver", 100);
