@@ -26,12 +26,12 @@ public class CameraFollowFPS : CameraFollowMain
         {
             // The local player is the one whose hashCode matches GameManager's. The search repeats
             // every frame until it is found.
-            GameObject[] playersD = GameObject.FindGameObjectsWithTag("Player");
-            for (int i = 0; i < playersD.Length; i++)
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+            for (int i = 0; i < players.Length; i++)
             {
-                if (playersD[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
+                if (players[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
                 {
-                    playerController = playersD[i].GetComponent<PlayerController>();
+                    playerController = players[i].GetComponent<PlayerController>();
                 }
             }
         }
@@ -63,8 +63,7 @@ public class CameraFollowFPS : CameraFollowMain
             {
                 // While any shake is active, the position is jittered around the current camera
                 // position and z is forced to -100.
-                Vector3 positionFrom = new Vector3(originalPosition.x + Random.insideUnitSphere.x * shakeAmount, originalPosition.y + Random.insideUnitSphere.y * shakeAmount, -100f);
-                transform.localPosition = positionFrom;
+                transform.localPosition = new Vector3(originalPosition.x + Random.insideUnitSphere.x * shakeAmount, originalPosition.y + Random.insideUnitSphere.y * shakeAmount, -100f);
             }
 
             //Bullet Shake

@@ -87,12 +87,12 @@ public abstract class CameraFollowMain : MonoBehaviour
 
         if (playerController == null)
         {
-            GameObject[] playersD = GameObject.FindGameObjectsWithTag("Player");
-            for (int i = 0; i < playersD.Length; i++)
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+            for (int i = 0; i < players.Length; i++)
             {
-                if (playersD[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
+                if (players[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
                 {
-                    playerController = playersD[i].GetComponent<PlayerController>();
+                    playerController = players[i].GetComponent<PlayerController>();
                 }
             }
         }
@@ -204,8 +204,7 @@ public abstract class CameraFollowMain : MonoBehaviour
 	{
 		float valueInPixels = unityUnits * pixelsPerUnity;
 		valueInPixels = Mathf.Round(valueInPixels);
-		float roundedUnityUnits = valueInPixels * (1 / (float)pixelsPerUnity);
-		return roundedUnityUnits;
+		return valueInPixels * (1 / (float)pixelsPerUnity);
 	}
 
     public abstract void ShakeCameraBullet(ShakeAmountType shakeAmountType);

@@ -26,12 +26,12 @@ public class CameraFollowPlatform : CameraFollowMain
 
         if (playerController == null)
 		{
-            GameObject[] playersD = GameObject.FindGameObjectsWithTag("Player");
-            for (int i = 0; i < playersD.Length; i++)
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+            for (int i = 0; i < players.Length; i++)
             {
-                if (playersD[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
+                if (players[i].GetComponent<PlayerController>().hashCode == GameManager.Instance.hashCode)
                 {
-                    playerController = playersD[i].GetComponent<PlayerController>();
+                    playerController = players[i].GetComponent<PlayerController>();
                 }
             }
         }
@@ -56,8 +56,7 @@ public class CameraFollowPlatform : CameraFollowMain
 			//Shake
 			if (shakeBullet || shakeExplosion || shakeSpawn)
 			{
-				Vector3 positionFrom = new Vector3(originalPosition.x + Random.insideUnitSphere.x * shakeAmount, originalPosition.y + Random.insideUnitSphere.y * shakeAmount, -10f);
-				transform.localPosition = positionFrom;
+				transform.localPosition = new Vector3(originalPosition.x + Random.insideUnitSphere.x * shakeAmount, originalPosition.y + Random.insideUnitSphere.y * shakeAmount, -10f);
 			}
 
 			//Bullet Shake
