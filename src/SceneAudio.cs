@@ -56,9 +56,9 @@ public class SceneAudio : MonoBehaviour
 
 	public void InitializeDefaultTextButton()
 	{
-		this.sliderMusicSourceVolume.value = (float)SettingsManager.Instance.MusicSourceVolume;
-		this.sliderSoundSourceVolume.value = (float)SettingsManager.Instance.SoundSourceVolume;
-		this.sliderAmbienceSourceVolume.value = (float)SettingsManager.Instance.AmbientSourceVolume;
+		this.sliderMusicSourceVolume.value = SettingsManager.Instance.MusicSourceVolume;
+		this.sliderSoundSourceVolume.value = SettingsManager.Instance.SoundSourceVolume;
+		this.sliderAmbienceSourceVolume.value = SettingsManager.Instance.AmbientSourceVolume;
 		// Labels are found by scene object name, so renaming them in the scene breaks this lookup.
 		GameObject.Find("TextLabelMusicVolume").GetComponent<Text>().text = "Music Volume: " + SettingsManager.Instance.MusicSourceVolume.ToString() + "%";
 		GameObject.Find("TextLabelSFXVolume").GetComponent<Text>().text = "SFX Volume: " + SettingsManager.Instance.SoundSourceVolume.ToString() + "%";
@@ -69,8 +69,7 @@ public class SceneAudio : MonoBehaviour
 	{
 		this.elapsedTime += Time.deltaTime;
 		this.elapsedTimeSlider += Time.deltaTime;
-		InputDevice activeDevice = InputManager.ActiveDevice;
-		this.filteredDirection.Filter(activeDevice.Direction, Time.deltaTime);
+		this.filteredDirection.Filter(InputManager.ActiveDevice.Direction, Time.deltaTime);
 		// Up/down use WasPressed/GetKeyDown, so holding the key moves focus once, not repeatedly.
 		if (this.elapsedTime >= this.elapsedTimeReset && 
 		    (this.filteredDirection.Up.WasPressed || 

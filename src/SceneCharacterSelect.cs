@@ -70,8 +70,7 @@ public class SceneCharacterSelect : MonoBehaviour
 	private void Update()
 	{
 		this.elapsedTime += Time.deltaTime;
-		InputDevice activeDevice = InputManager.ActiveDevice;
-		this.filteredDirection.Filter(activeDevice.Direction, Time.deltaTime);
+		this.filteredDirection.Filter(InputManager.ActiveDevice.Direction, Time.deltaTime);
 		// Each direction also resets the shared timer, so at most one focus move happens per 0.1 s
 		// across all directions.
 		if (this.elapsedTime >= this.elapsedTimeReset && 

@@ -59,8 +59,7 @@ public class SceneCharacterSelectJoinOnline : MonoBehaviour
 	private void Update()
 	{
 		this.elapsedTime += Time.deltaTime;
-		InputDevice activeDevice = InputManager.ActiveDevice;
-		this.filteredDirection.Filter(activeDevice.Direction, Time.deltaTime);
+		this.filteredDirection.Filter(InputManager.ActiveDevice.Direction, Time.deltaTime);
 		if (this.elapsedTime >= this.elapsedTimeReset && 
 		    (this.filteredDirection.Up.WasPressed || 
 		    Input.GetKeyDown (KeyCode.W) || 
@@ -99,8 +98,7 @@ public class SceneCharacterSelectJoinOnline : MonoBehaviour
 		}
 		// While disconnected the status line is blank; otherwise it shows Photon's detailed
 		// connection state.
-		ConnectionState connectionState = PhotonNetwork.connectionState;
-		if (connectionState == ConnectionState.Disconnected)
+		if (PhotonNetwork.connectionState == ConnectionState.Disconnected)
 		{
 			this.textConnectionStatus.text = string.Empty;
 			return;

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class SceneCharacterSelectOnlineMultiplayer : MonoBehaviour {
 
 	public GameObject [] characterSlot;
-	public SceneCharacterSelectOnlineMultiplayerSlot [] sceneCharacterSelectLocalMultiplayerSlot;
+	public SceneCharacterSelectOnlineMultiplayerSlot [] sceneCharacterSelectOnlineMultiplayerSlot;
 
 	public GameObject foregroundPleaseWait;
 	public Text textPercentageLoading;
@@ -62,7 +62,7 @@ public class SceneCharacterSelectOnlineMultiplayer : MonoBehaviour {
         {
 			characterSlot [i].SetActive (true);
 
-			sceneCharacterSelectLocalMultiplayerSlot [i].playerActions = PlayerManager.Instance.players [i].playerActions;
+			sceneCharacterSelectOnlineMultiplayerSlot [i].playerActions = PlayerManager.Instance.players [i].playerActions;
 		}
 
         for (int i = PlayerManager.Instance.players.Count; i < 4; i++)

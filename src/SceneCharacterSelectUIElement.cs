@@ -26,7 +26,7 @@ public class SceneCharacterSelectUIElement : MonoBehaviour
 	/// Chooses which PlayerLockedManager status field to read; a value outside the twelve names
 	/// leaves isLocked and the sprite as set in the scene.
 	/// </summary>
-	public string password = "StatusCharacterLocked01";
+	public string lockStatusName = "StatusCharacterLocked01";
 
 	public string toolTipTextHP = string.Empty;
 	public string toolTipTextSpeed = string.Empty;
@@ -38,7 +38,7 @@ public class SceneCharacterSelectUIElement : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		switch (password)
+		switch (lockStatusName)
 		{
 			case "StatusCharacterLocked01":
 				if (PlayerLockedManager.Instance.StatusCharacterLocked01 == 1)

@@ -47,7 +47,7 @@ public static partial class Scenes
             int index = i;
             string n = "0" + (i + 1);
             e[i] = Build.Button("BtnCharacter" + n, parent, () => play(index)).gameObject.AddComponent<SceneCharacterSelectUIElement>();
-            e[i].password = i < 3 ? "StatusCharacterLocked" + n : string.Empty;
+            e[i].lockStatusName = i < 3 ? "StatusCharacterLocked" + n : string.Empty;
             e[i].isLocked = i == 3;
             e[i].imageUnlocked = Build.Sprite("Character" + n);
             e[i].imageLocked = Build.Sprite("CharacterLocked");

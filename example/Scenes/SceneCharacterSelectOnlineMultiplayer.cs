@@ -12,12 +12,12 @@ public static partial class Scenes
         Build.Inactive(select.foregroundPleaseWait);
         select.textPercentageLoading = Build.Text("TextPercentageLoading", "", select.foregroundPleaseWait);
         select.characterSlot = new GameObject[4];
-        select.sceneCharacterSelectLocalMultiplayerSlot = new SceneCharacterSelectOnlineMultiplayerSlot[4];
+        select.sceneCharacterSelectOnlineMultiplayerSlot = new SceneCharacterSelectOnlineMultiplayerSlot[4];
         for (int s = 0; s < 4; s++)
         {
             SceneCharacterSelectOnlineMultiplayerSlot slot = Build.Add<SceneCharacterSelectOnlineMultiplayerSlot>("Slot" + (s + 1), select.gameObject);
             select.characterSlot[s] = slot.gameObject;
-            select.sceneCharacterSelectLocalMultiplayerSlot[s] = slot;
+            select.sceneCharacterSelectOnlineMultiplayerSlot[s] = slot;
             slot.numberSlot = s;
             slot.sceneCharacterSelectOnlineMultiplayer = select;
             slot.imageFocusedColor = Color.yellow;
