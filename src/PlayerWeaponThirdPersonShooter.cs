@@ -342,85 +342,85 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 
 	public WeaponType GetWeaponType (int weaponType)
 	{
-		WeaponType e = WeaponType.Disarmed;
+		WeaponType tempWeaponType = WeaponType.Disarmed;
 		// The int codes match the cases in ChangeWeaponTypePunRPC. A code with no case here, such
 		// as 6, 9, 11 or 12, maps to Disarmed.
 		switch (weaponType) {
 		case 0:
-			e = WeaponType.Disarmed;
+			tempWeaponType = WeaponType.Disarmed;
 			break;
 
 		case 1:
-			e = WeaponType.MSPickupWeaponRevolver;
+			tempWeaponType = WeaponType.MSPickupWeaponRevolver;
 			break;
 		case 2:
-			e = WeaponType.MSPickupWeaponMachineGun;
+			tempWeaponType = WeaponType.MSPickupWeaponMachineGun;
 			break;
 		case 3:
-			e = WeaponType.GBPickupWeaponBazooka;
+			tempWeaponType = WeaponType.GBPickupWeaponBazooka;
 			break;
 		case 4:
-			e = WeaponType.MSPickupWeaponBouncingBall;
+			tempWeaponType = WeaponType.MSPickupWeaponBouncingBall;
 			break;
 		case 5:
-			e = WeaponType.MSPickupWeaponMachineGunTwo;
+			tempWeaponType = WeaponType.MSPickupWeaponMachineGunTwo;
 			break;
 		case 7:
-			e = WeaponType.MSPickupWeaponShotGun;
+			tempWeaponType = WeaponType.MSPickupWeaponShotGun;
 			break;
 		case 8:
-			e = WeaponType.MSPickupWeaponAssaultRiffle;
+			tempWeaponType = WeaponType.MSPickupWeaponAssaultRiffle;
 			break;
 		case 10:
-			e = WeaponType.MSPickupWeaponGranadeLauncher;
+			tempWeaponType = WeaponType.MSPickupWeaponGranadeLauncher;
 			break;
 		
 		case 13:
-			e = WeaponType.GBPickupWeaponRevolverTwo;
+			tempWeaponType = WeaponType.GBPickupWeaponRevolverTwo;
 			break;
 		case 14:
-			e = WeaponType.GBPickupWeaponArrowBow;
+			tempWeaponType = WeaponType.GBPickupWeaponArrowBow;
 			break;
 		case 15:
-			e = WeaponType.GBPickupWeaponAxe;
+			tempWeaponType = WeaponType.GBPickupWeaponAxe;
 			break;
 		case 16:
-			e = WeaponType.GBPickupWeaponDevilFork;
+			tempWeaponType = WeaponType.GBPickupWeaponDevilFork;
 			break;
 		
 		case 17:
-			e = WeaponType.MSPickupWeaponMaceOne;
+			tempWeaponType = WeaponType.MSPickupWeaponMaceOne;
 			break;
 			//-----------------
 		case 18:
-			e = WeaponType.HSPickupWeaponRifle;
+			tempWeaponType = WeaponType.HSPickupWeaponRifle;
 			break;
 		case 19:
-			e = WeaponType.HSPickupWeaponRiffleReflect;
+			tempWeaponType = WeaponType.HSPickupWeaponRiffleReflect;
 			break;
 		case 20:
-			e = WeaponType.HSPickupWeaponRevolverReflect;
+			tempWeaponType = WeaponType.HSPickupWeaponRevolverReflect;
 			break;
 		case 21:
-			e = WeaponType.HSPickupWeaponLaserOne;
+			tempWeaponType = WeaponType.HSPickupWeaponLaserOne;
 			break;
 			//-----------------
 		case 22:
-			e = WeaponType.USPickupWeaponSwordOne;
+			tempWeaponType = WeaponType.USPickupWeaponSwordOne;
 			break;
 		case 24:
-			e = WeaponType.USPickupWeaponMagicWandOne;
+			tempWeaponType = WeaponType.USPickupWeaponMagicWandOne;
 			break;
 		case 23:
-			e = WeaponType.GBPickupWeaponLaserOne;
+			tempWeaponType = WeaponType.GBPickupWeaponLaserOne;
 			break;
 		case 25:
-			e = WeaponType.USPickupWeaponMagicWandRose;
+			tempWeaponType = WeaponType.USPickupWeaponMagicWandRose;
 			break;
 			
 		}
 		
-		return e;
+		return tempWeaponType;
 	}
 
 	//Pickup Weapon using the Nexy Weapon Type
@@ -2327,8 +2327,7 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 
 		// Beam prefabs come from the "PathLogical" pool, loaded by name from Resources, so
 		// bulletName must match a Resources prefab.
-		Transform newLinerender = PoolManager.Pools ["PathLogical"].Spawn (((GameObject)Resources.Load (bulletName)).transform, centerVector, Quaternion.identity);
-		GameObject newLine = newLinerender.gameObject;
+		GameObject newLine = PoolManager.Pools ["PathLogical"].Spawn (((GameObject)Resources.Load (bulletName)).transform, centerVector, Quaternion.identity).gameObject;
 		
 		newLine.transform.position = centerVector;
 		Line line = newLine.GetComponent<Line>();
@@ -2390,7 +2389,7 @@ public class PlayerWeaponThirdPersonShooter : PlayerWeaponMain {
 			
 		// The impact effect is spawned only locally, at the exact hit point before any height
 		// offset.
-		PoolManager.Pools ["PathLogical"].Spawn (((GameObject)Resources.Load ("MSShootImpact")).transform, new Vector2(raycastHit2D.point.x, raycastHit2D.point.y), Quaternion.identity);
+		PoolManager.Pools ["PathLogical"].Spawn (((GameObject)Resources.Load ("MSShootImpact")).transform, raycastHit2D.point, Quaternion.identity);
 
 		//MultiPLayer or SinglePlayer
 		if (PhotonNetwork.offlineMode) {

@@ -89,7 +89,7 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
     /// Layer mask passed to every laser raycast. Only colliders on layers it includes can stop a
     /// beam.
     /// </summary>
-    private int mask = -646401;
+    private int mask = ~((1 << 8) | (1 << 10) | (1 << 11) | (1 << 12) | (1 << 14) | (1 << 15) | (1 << 16) | (1 << 19));
 
     /// <summary>
     /// These are kept as fields and overwritten on each laser shot and in RayCastCoroutine. They
@@ -380,8 +380,8 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
 
             Weapon tempWeapon = listWeapons[currentWeaponIndex];
             // playSound 1 and showSpeechBubble 0: a swap plays the pickup sound but shows no name
-            // bubble. Every client that runs this RPC owns no photonView, so the nested
-            // ChangeWeaponType RPC is sent only by the owner.
+            // bubble. Every client runs this RPC, but only the owner's photonView is its own, so the
+            // nested ChangeWeaponType RPC is sent only by the owner.
             ChangeWeaponType(tempWeapon.weaponType, tempWeapon.ammoAmount, 1, 0);
         }
     }
@@ -463,8 +463,8 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
 
 
     /// <summary>
-    /// Maps the integer code used over RPC to the enum. Codes with no case (6, 9, 11, 12, 23's
-    /// neighbours excluded, above 25, negatives) fall back to Disarmed. The cases must match those
+    /// Maps the integer code used over RPC to the enum. Codes with no case (6, 9, 11, 12, above
+    /// 25, negatives) fall back to Disarmed. The cases must match those
     /// in ChangeWeaponTypePunRPC.
     /// </summary>
     public WeaponType GetWeaponType(int weaponType)
@@ -2280,8 +2280,7 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
            break; 
         }
 
-        Transform bulletTransform = PathologicalGames.PoolManager.Pools["PathLogical"].Spawn(((GameObject)Resources.Load(bulletName)).transform, position, Quaternion.identity);
-        GameObject bulletGO = bulletTransform.gameObject;
+        GameObject bulletGO = PathologicalGames.PoolManager.Pools["PathLogical"].Spawn(((GameObject)Resources.Load(bulletName)).transform, position, Quaternion.identity).gameObject;
         // Set again after spawning, so the midpoint holds even if the pool moved the instance on
         // spawn.
         bulletGO.transform.position = position;
@@ -2351,7 +2350,7 @@ public class PlayerWeaponTopDown : PlayerWeaponMain {
 
         // The impact effect spawns at the exact hit point with no posY offset, and only on the
         // firing client.
-        PathologicalGames.PoolManager.Pools["PathLogical"].Spawn(((GameObject)Resources.Load("MSShootImpact")).transform, new Vector2(raycastHit2D.point.x, raycastHit2D.point.y), Quaternion.identity);
+        PathologicalGames.PoolManager.Pools["PathLogical"].Spawn(((GameObject)Resources.Load("MSShootImpact")).transform, raycastHit2D.point, Quaternion.identity);
         if (PhotonNetwork.offlineMode)
         {
             // posY moves only the beam's end point, so the drawn line meets the centre height. The
